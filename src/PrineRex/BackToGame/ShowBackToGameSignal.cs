@@ -1,0 +1,7 @@
+using PrineRex.Strange;
+
+
+namespace PrineRex.BackToGame
+{
+    public class ShowBackToGameSignal : TapSignal { }
+}

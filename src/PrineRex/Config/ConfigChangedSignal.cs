@@ -1,0 +1,7 @@
+using PrineRex.Strange;
+
+
+namespace PrineRex.Config
+{
+    public class ConfigChangedSignal : TapSignal { }
+}

@@ -1,0 +1,8 @@
+namespace PrineRex.CrossPromo
+{
+    /// <summary>
+    /// Separate type so that this variant gets the tab-driven mediator.
+    /// </summary>
+    public class MarketCrossPromoPlacementView : CrossPromoPlacementView
+    {}
+}

@@ -1,0 +1,10 @@
+using PrineRex.Economy;
+using PrineRex.Strange;
+using PrineRex.UIHelpers;
+
+namespace PrineRex.Gameplay.UI
+{
+	public class RestartButton : TapButton
+	{
+	}
+}

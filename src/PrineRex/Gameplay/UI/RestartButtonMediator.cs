@@ -1,0 +1,16 @@
+using PrineRex.Strange;
+using PrineRex.UIHelpers;
+
+namespace PrineRex.Gameplay.UI
+{
+	public class RestartButtonMediator : TapButtonMediator<RestartButton>
+	{
+		[Inject]
+		private RestartGameplaySignal restartGameplay;
+		
+		protected override void OnClick()
+		{
+			restartGameplay.Dispatch();
+		}
+	}
+}

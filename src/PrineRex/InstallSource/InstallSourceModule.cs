@@ -1,0 +1,23 @@
+using PrineRex.Strange;
+
+namespace PrineRex.InstallSource
+{
+	/// <summary>
+	/// Binds the install source model as a singleton and starts detection at context start.
+	/// </summary>
+	public class InstallSourceModule : ContextModule
+	{
+		public override void MapBindings()
+		{
+			injectionBinder.Bind<InstallSourceSetSignal>().ToSingleton();
+			injectionBinder.Bind<InstallSourceModel>().ToSingleton();
+		}
+		
+		public override void Initialize()
+		{
+			var installSourceModel = GetInstance<InstallSourceModel>();
+			
+			installSourceModel.Initialize();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using PrineRex.Windows;
+
+namespace PrineRex.NoAds
+{
+    public class NoAdsWindow : Window
+    {
+    }
+}

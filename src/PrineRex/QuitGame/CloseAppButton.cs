@@ -1,0 +1,11 @@
+using PrineRex.Strange;
+
+namespace PrineRex.QuitGame
+{
+    /// <summary>
+    /// Marker view; its mediator quits right away.
+    /// </summary>
+    public class CloseAppButton : TapButton
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using PrineRex.Config;
+using UnityEngine;
+
+namespace PrineRex.Rater
+{
+    /// <summary>
+    /// Android uses only googlePlayBundleID.
+    /// </summary>
+    [CreateAssetMenu(fileName = "RaterConfig", menuName = "PrineRex/RaterConfig")]
+    public class RaterConfig : AbstractConfig
+    {
+        public string itunesBundleID;
+        public string googlePlayBundleID;
+        public int maxTryCount;
+        public int minLevelsCompleted;
+    }
+}

@@ -1,0 +1,11 @@
+using PrineRex.Strange;
+
+namespace PrineRex.Result
+{
+	/// <summary>
+	/// Marker view for ResultContinueButtonMediator.
+	/// </summary>
+	public class ResultContinueButton : TapButton
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using PrineRex.Strange;
+namespace PrineRex.Result
+{
+	/// <summary>
+	/// Marker view for ResultRestartButtonMediator.
+	/// </summary>
+	public class ResultRestartButton : TapButton
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace PrineRex.Settings
+{
+	/// <summary>
+	/// Marker view for MusicToggleMediator.
+	/// </summary>
+	public class MusicToggle : AudioToggle
+	{
+	}
+}

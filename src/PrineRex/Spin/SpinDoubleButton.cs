@@ -1,0 +1,8 @@
+using PrineRex.Strange;
+
+namespace PrineRex.Spin
+{
+    public class SpinDoubleButton : TapButton
+    {
+    }
+}
