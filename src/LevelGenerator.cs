@@ -181,7 +181,7 @@ public class LevelGenerator
         int branches = 1;
 
         // At most one extra branch per tile. branchCount caps branches across the whole level.
-        if (branchCount < parameters.maxBranches && UnityEngine.Random.Range(0f, 1f) <= parameters.branchProbability)
+        if (branchCount < parameters.maxBranches && UnityEngine.Random.Range(0f, 1f) <= branchProbability)
         {
             branchCount++;
             branchProbability -= parameters.branchProbabilityDrop;
@@ -278,7 +278,7 @@ public class LevelGenerator
             newInvoker = wifiInvoker;
         }
 
-        RecursivlyGeneratePath(newInvoker, pathCount++);
+        RecursivlyGeneratePath(newInvoker, pathCount + 1);
     }
 
     /// <summary>

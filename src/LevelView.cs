@@ -9,7 +9,6 @@ using FPrineRex = PrineRex;
 
 using PrineRex.Api;
 using PrineRex.Utils.Behaviours;
-using PrineRex.Utils.Animation;
 using PrineRex.Utils.AnimationSequencer;
 using PrineRex.Utils.Extensions;
 

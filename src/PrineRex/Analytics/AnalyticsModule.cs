@@ -4,6 +4,7 @@ using PrineRex.Ads;
 using PrineRex.BackToGame;
 using PrineRex.Gameplay;
 using PrineRex.IAP;
+using PrineRex.InstallSource;
 using PrineRex.LevelPacks;
 using PrineRex.LocalNotifications;
 using PrineRex.Marketplace;
@@ -27,7 +28,7 @@ namespace PrineRex.Analytics
 		#region Methods
 
 		/// <summary>
-		/// The three WindowShownSignal bindings each run on every window show; every command
+		/// The WindowShownSignal bindings each run on every window show; every command
 		/// filters by its own window type.
 		/// </summary>
 		public override void MapBindings()
@@ -39,6 +40,7 @@ namespace PrineRex.Analytics
 			BindSignalToCommand<WindowShownSignal, NoAdsWindowShowAnalyticsCommand>();
 			BindSignalToCommand<WindowShownSignal, NoCurrencyWindowShowAnalyticsCommand>();
 			BindSignalToCommand<WindowShownSignal, RaterWindowShowAnalyticsCommand>();
+			BindSignalToCommand<WindowShownSignal, SpinWindowShowAnalyticsCommand>();
 			BindSignalToCommand<PurchaseInitiatedSignal, PurchaseInitiatedAnalyticsCommand>();
 			BindSignalToCommand<PurchaseCompleteSignal, PurchaseCompleteAnalyticsCommand>();
 			BindSignalToCommand<WindowShownSignal, SettingsWindowAnalyticsCommand>();
@@ -49,6 +51,7 @@ namespace PrineRex.Analytics
 			BindSignalToCommand<TabShowingSignal, TabChangeAnalyticsCommand>();
 			BindSignalToCommand<SkinUnlockedSignal, SkinUnlockedAnalyticsCommand>();
 			BindSignalToCommand<LevelPackUnlockedSignal, LevelPackUnlockedAnalyticsCommand>();
+			BindSignalToCommand<InstallSourceSetSignal, DeepLinkInitializedAnalyticsCommand>();
 			mediationBinder.Bind<UrlButton>().To<UrlButtonMediator>();
 		}
 

@@ -29,7 +29,7 @@ namespace PrineRex.Analytics
 
 		string EventName
 		{
-			get { return resultData.status == PurchaseResult.Success ? "PurchaseComplete" : "PurchaseFail"; }
+			get { return resultData.status == PurchaseStatus.Success ? "PurchaseComplete" : "PurchaseFail"; }
 		}
 
 		#endregion

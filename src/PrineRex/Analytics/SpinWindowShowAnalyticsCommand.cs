@@ -6,9 +6,6 @@ namespace PrineRex.Analytics
 	{
 		#region Methods
 
-		/// <summary>
-		/// Has no signal binding in AnalyticsModule.
-		/// </summary>
 		protected override void ExecuteOnWindow()
 		{
 			analyticsService.LogEvent(AnalyticsEvent.Create("SpinWindowShow"));

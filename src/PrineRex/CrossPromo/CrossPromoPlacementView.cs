@@ -1,5 +1,4 @@
 using DG.Tweening;
-using PrineRex.Extensions;
 using PrineRex.Strange;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using JetBrains.Annotations;
 using PrineRex.Config;
-using PrineRex.Events;
 using PrineRex.NoAds;
 using PrineRex.PlayerPrefs;
 using PrineRex.Strange;

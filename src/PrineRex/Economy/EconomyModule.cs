@@ -1,5 +1,4 @@
 using PrineRex.Config;
-using PrineRex.Extensions;
 using PrineRex.NoAds;
 using PrineRex.PlayerPrefs;
 using PrineRex.Strange;

@@ -98,8 +98,7 @@ namespace PrineRex.Gameplay
 		{
 			if(isHintActive)
 			{
-				// Compared by reference, so a reload that passes a new Tuple with the same values
-				// counts as a new level.
+				// Compared by value, so a reload of the same level keeps the hint.
 				if(currentLevel != level)
 				{
 					// Moving to another level turns an active hint off. Reloading the same level

@@ -1,4 +1,3 @@
-using PrineRex.DynamicContext;
 using PrineRex.Strange;
 using PrineRex.Utils.Structures;
 

@@ -26,7 +26,7 @@ namespace PrineRex.IAP
 		
 		public override void Execute()
 		{
-			if(purchaseResult.status != IAPStatus.SUCCESS)
+			if(purchaseResult.status != PurchaseStatus.Success)
 			{
 				return;
 			}
@@ -52,7 +52,7 @@ namespace PrineRex.IAP
 		
 		public override void Execute()
 		{
-			if(result.status != IAPStatus.SUCCESS)
+			if(result.status != PurchaseStatus.Success)
 			{
 				return;
 			}

@@ -39,7 +39,7 @@ namespace PrineRex.LevelPackEconomy
 			// Completions from other placements are ignored and the listener stays attached.
 			if (resultData.placement == AdPlacement.LevelPack)
 			{
-				if (resultData.result == AdResult.Success)
+				if (resultData.result == AdResult.Finished)
 				{
 					AnalyticsDataHelper.packUnlockedSource = PackUnlockedSource.Ad;
 					levelPacksModel.UnlockPack(packID);

@@ -2,6 +2,7 @@ using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using PrineRex.Strange;
+using PrineRex.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 

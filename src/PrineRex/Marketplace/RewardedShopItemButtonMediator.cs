@@ -48,7 +48,7 @@ namespace PrineRex.Marketplace
         {
             // Only a successful ad for the currency placement pays out; other placements and
             // results are ignored.
-            if(data.placement == AdPlacement.Currency && data.result == AdResult.Success)
+            if(data.placement == AdPlacement.Currency && data.result == AdResult.Finished)
             {
                 economyModel.TryAddRewardedCurrency(view.isTimeLimited);
             }

@@ -1,6 +1,5 @@
 using System.Collections;
 using PrineRex.Audio;
-using PrineRex.Utils.Structures.Animations;
 using PrineRex.Windows;
 using UnityEngine;
 using UnityEngine.UI;

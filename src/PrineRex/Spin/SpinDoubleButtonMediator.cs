@@ -37,7 +37,7 @@ namespace PrineRex.Spin
         {
             if (resultData.placement == AdPlacement.DoubleSpin)
             {
-                if (resultData.result == AdResult.Success)
+                if (resultData.result == AdResult.Finished)
                 {
                     // Pays only on success; the window closes either way.
                     spinModel.DoublePrize();

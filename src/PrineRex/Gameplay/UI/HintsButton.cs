@@ -1,5 +1,4 @@
 using PrineRex.Strange;
-using PrineRex.UIHelpers;
 using UnityEngine;
 using UnityEngine.UI;
 using Text = UnityEngine.UI.Text;

@@ -2,7 +2,6 @@ using PrineRex.Analytics;
 using PrineRex.LevelPacks;
 using PrineRex.Strange;
 using PrineRex.Tab;
-using PrineRex.UIHelpers;
 using PrineRex.Utils.Structures;
 
 namespace PrineRex.Gameplay.UI

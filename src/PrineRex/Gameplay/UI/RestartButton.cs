@@ -1,6 +1,5 @@
 using PrineRex.Economy;
 using PrineRex.Strange;
-using PrineRex.UIHelpers;
 
 namespace PrineRex.Gameplay.UI
 {

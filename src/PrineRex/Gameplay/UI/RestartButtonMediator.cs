@@ -1,5 +1,4 @@
 using PrineRex.Strange;
-using PrineRex.UIHelpers;
 
 namespace PrineRex.Gameplay.UI
 {

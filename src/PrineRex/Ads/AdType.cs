@@ -1,0 +1,9 @@
+namespace PrineRex.Ads
+{
+	public enum AdType
+	{
+		Rewarded,
+		Interstitial,
+		Banner
+	}
+}

@@ -1,0 +1,8 @@
+namespace PrineRex.Analytics
+{
+	public enum IAPSource
+	{
+		Marketplace,
+		NoAdsWindow
+	}
+}

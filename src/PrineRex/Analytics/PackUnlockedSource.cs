@@ -1,0 +1,8 @@
+namespace PrineRex.Analytics
+{
+	public enum PackUnlockedSource
+	{
+		Ad,
+		Currency
+	}
+}

@@ -1,0 +1,9 @@
+namespace PrineRex.CrossPromo
+{
+    public enum CrossPromoPlacement
+    {
+        Interstitial,
+        Banner,
+        Market
+    }
+}

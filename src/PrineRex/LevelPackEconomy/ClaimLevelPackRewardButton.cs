@@ -1,0 +1,11 @@
+using PrineRex.Strange;
+
+namespace PrineRex.LevelPackEconomy
+{
+	/// <summary>
+	/// Marker view for ClaimLevelPackRewardButtonMediator.
+	/// </summary>
+	public class ClaimLevelPackRewardButton : TapButton
+	{
+	}
+}

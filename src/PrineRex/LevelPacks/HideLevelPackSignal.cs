@@ -1,0 +1,11 @@
+using PrineRex.Strange;
+
+namespace PrineRex.LevelPacks {
+
+    /// <summary>
+    /// Closes the pack panel.
+    /// </summary>
+    public class HideLevelPackSignal : TapSignal {
+    }
+
+}

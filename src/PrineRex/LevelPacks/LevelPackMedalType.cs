@@ -1,0 +1,9 @@
+namespace PrineRex.LevelPacks {
+
+    public enum LevelPackMedalType {
+        None,
+        Silver,
+        Gold
+    }
+
+}

@@ -1,0 +1,8 @@
+using PrineRex.Strange;
+
+namespace PrineRex.Libring
+{
+    public class LibringModule : ContextModule
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrineRex.Strange;
+
+namespace PrineRex.LocalNotifications
+{
+    public class NotificationClickedSignal : TapSignal<NotificationClickedData>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrineRex.Strange
+{
+    public interface IContextInitializer
+    {
+        void InitializeContext();
+    }
+}

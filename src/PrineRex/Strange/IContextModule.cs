@@ -1,0 +1,9 @@
+namespace PrineRex.Strange
+{
+    public interface IContextModule
+    {
+        void MapBindings();
+
+        void Initialize();
+    }
+}

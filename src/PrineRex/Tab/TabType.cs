@@ -1,0 +1,10 @@
+namespace PrineRex.Tab
+{
+    public enum TabType
+    {
+        Gameplay,
+        LevelPacks,
+        Marketplace,
+        Skins
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrineRex.Utils.Extensions
+{
+    public interface IDeepCloneable<T>
+    {
+        T DeepClone();
+    }
+}

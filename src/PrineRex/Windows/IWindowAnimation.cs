@@ -1,0 +1,11 @@
+using UnityEngine.Events;
+
+namespace PrineRex.Windows
+{
+    public interface IWindowAnimation
+    {
+        void Show(float delay);
+
+        void Hide(UnityAction onComplete);
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Firebase app core: reports its dependencies present on this host.
+namespace Firebase
+{
+    public enum DependencyStatus { Available, UnavailableMissing, UnavailableOther }
+
+    public sealed class FirebaseApp
+    {
+        public static DependencyStatus CheckDependencies()
+        {
+            return DependencyStatus.Available;
+        }
+    }
+}

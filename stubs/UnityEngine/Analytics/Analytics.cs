@@ -1,0 +1,18 @@
+// Stand-in for Unity Analytics: prints each custom event.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.Analytics
+{
+    public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled, InvalidData }
+
+    public static class Analytics
+    {
+        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        {
+            Debug.Log("[UnityAnalytics] " + customEventName + " {" +
+                      string.Join(", ", eventData.Select(p => p.Key + "=" + p.Value)) + "}");
+            return AnalyticsResult.Ok;
+        }
+    }
+}

@@ -1,0 +1,386 @@
+// Stand-in for the Unity engine's object model (Object, GameObject, Component, Behaviour, MonoBehaviour, ScriptableObject): components, activation and message methods.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
+
+    public class Object
+    {
+        static int nextId;
+        readonly int id = ++nextId;
+        internal bool destroyed;
+        internal string objName = "";
+        public HideFlags hideFlags { get; set; }
+
+        public string name
+        {
+            get => this is Component c ? c.go.objName : objName;
+            set { if (this is Component c) c.go.objName = value; else objName = value; }
+        }
+
+        public int GetInstanceID() => id;
+        public override string ToString() => $"{name} ({GetType().FullName})";
+        public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
+        public override int GetHashCode() => id;
+
+        static bool IsNull(Object o) => (object)o == null || o.destroyed;
+        public static bool operator ==(Object a, Object b) { bool an = IsNull(a), bn = IsNull(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object o) => !IsNull(o);
+
+        public static void Destroy(Object obj) => Runtime.Destroy(obj, 0);
+        public static void Destroy(Object obj, float t) => Runtime.Destroy(obj, t);
+        public static void DestroyImmediate(Object obj) => Runtime.DestroyNow(obj);
+        public static void DontDestroyOnLoad(Object target)
+        {
+            var go = target as GameObject ?? (target as Component)?.go;
+            if (go != null) go.transform.root.gameObject.keep = true;
+        }
+
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Instantiate(original, parent, worldPositionStays);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Instantiate(original, position, rotation, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            var clone = (T)Cloner.Instantiate(original, parent, false, true);
+            var t = (clone as GameObject)?.transform ?? (clone as Component)?.transform;
+            t.position = position;
+            t.rotation = rotation;
+            Cloner.Activate(t.go);
+            return clone;
+        }
+        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false);
+
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>(false).FirstOrDefault();
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object => FindObjectsOfType<T>(includeInactive).FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => Runtime.Find(typeof(T), includeInactive).Cast<T>().ToArray();
+        public static Object FindObjectOfType(Type type) => Runtime.Find(type, false).FirstOrDefault();
+        public static Object[] FindObjectsOfType(Type type) => Runtime.Find(type, false).ToArray();
+    }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool active = true, isAsset, keep;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name)
+        {
+            objName = name;
+            isAsset = Runtime.building > 0;
+            SetTransform(new Transform());
+            if (!isAsset) Runtime.objects.Add(this);
+        }
+        public GameObject(string name, params Type[] components) : this(name)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+
+        internal void SetTransform(Transform t)
+        {
+            var old = transform;
+            t.go = this;
+            transform = t;
+            if (old == null) { components.Add(t); return; }
+            components[components.IndexOf(old)] = t;
+            t.CopyFrom(old);
+            t.parentT = old.parentT;
+            if (t.parentT != null) t.parentT.children[t.parentT.children.IndexOf(old)] = t;
+            t.children.AddRange(old.children);
+            foreach (var c in t.children) c.parentT = t;
+            old.destroyed = true;
+        }
+
+        public Transform transform { get; private set; }
+        public GameObject gameObject => this;
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public bool activeSelf => active;
+        public bool activeInHierarchy => !destroyed && active && (transform.parentT == null || transform.parentT.go.activeInHierarchy);
+        public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
+        public bool CompareTag(string t) => tag == t;
+
+        public void SetActive(bool value)
+        {
+            if (active == value) return;
+            active = value;
+            Runtime.Refresh(this);
+        }
+
+        public Component AddComponent(Type componentType) => Runtime.AddComponent(this, componentType);
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+        public T GetComponent<T>() { foreach (var c in components) if (c is T t) return t; return default; }
+        public Component GetComponent(Type type) { foreach (var c in components) if (type.IsInstanceOfType(c)) return c; return null; }
+        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(components.OfType<T>()); }
+
+        internal IEnumerable<GameObject> Tree(bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) yield break;
+            yield return this;
+            foreach (var c in transform.children.ToArray())
+                foreach (var g in c.go.Tree(includeInactive)) yield return g;
+        }
+
+        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => Tree(includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray();
+        public T GetComponentInParent<T>()
+        {
+            for (var t = transform; t != null; t = t.parentT)
+                if (t.go.activeInHierarchy) { var c = t.go.GetComponent<T>(); if (c != null) return c; }
+            return default;
+        }
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            var list = new List<T>();
+            for (var t = transform; t != null; t = t.parentT)
+                if (includeInactive || t.go.activeInHierarchy) list.AddRange(t.go.components.OfType<T>());
+            return list.ToArray();
+        }
+
+        public static GameObject Find(string name) => Runtime.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.objName == name);
+        public static GameObject FindWithTag(string tag) => Runtime.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
+        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Runtime.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
+    }
+
+    public class Component : Object
+    {
+        internal GameObject go;
+        internal virtual void Added() { }
+
+        public GameObject gameObject => go;
+        public Transform transform => go.transform;
+        public string tag { get => go.tag; set => go.tag = value; }
+        public bool CompareTag(string t) => go.tag == t;
+        public T GetComponent<T>() => go.GetComponent<T>();
+        public Component GetComponent(Type type) => go.GetComponent(type);
+        public bool TryGetComponent<T>(out T component) => go.TryGetComponent(out component);
+        public T[] GetComponents<T>() => go.GetComponents<T>();
+        public void GetComponents<T>(List<T> results) => go.GetComponents(results);
+        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
+        public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
+        public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool en = true;
+        public bool enabled { get => en; set { if (en == value) return; en = value; if (this is MonoBehaviour m) Runtime.Refresh(m); } }
+        public bool isActiveAndEnabled => en && go.activeInHierarchy;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started, onEnabled;
+        public bool useGUILayout { get; set; } = true;
+
+        public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
+        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Runtime.Method(GetType(), methodName, 0).Invoke(this, null));
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+        public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
+        public void StopAllCoroutines() => Coroutines.Stop(this, null);
+
+        public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time, -1);
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Invokes.Add(this, methodName, time, repeatRate);
+        public void CancelInvoke() => Invokes.Cancel(this, null);
+        public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
+        public bool IsInvoking() => Invokes.Has(this, null);
+        public bool IsInvoking(string methodName) => Invokes.Has(this, methodName);
+
+        public static void print(object message) => Debug.Log(message);
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            var so = (ScriptableObject)Runtime.New(type);
+            Runtime.Enable(so);
+            return so;
+        }
+    }
+
+    internal static class Runtime
+    {
+        internal static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        internal static readonly List<Object> pending = new List<Object>();
+        internal static readonly List<(Object obj, float at)> timed = new List<(Object, float)>();
+        internal static int building;
+        internal static bool inFrame;
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        const BindingFlags Declared = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        internal static object New(Type type) => Activator.CreateInstance(type, true);
+
+        internal static MethodInfo Method(Type type, string name, int args)
+        {
+            if (methods.TryGetValue((type, name, args), out var m)) return m;
+            for (var t = type; m == null && t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                m = t.GetMethods(Declared).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args);
+            return methods[(type, name, args)] = m;
+        }
+
+        internal static void Send(Object target, string message, params object[] args)
+        {
+            var m = Method(target.GetType(), message, args.Length);
+            if (m == null) return;
+            try
+            {
+                var r = m.Invoke(target, args);
+                if (r is IEnumerator e && target is MonoBehaviour mb) mb.StartCoroutine(e);
+            }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+        }
+
+        internal static void Enable(ScriptableObject so)
+        {
+            Send(so, "Awake");
+            Send(so, "OnEnable");
+        }
+
+        internal static Component AddComponent(GameObject go, Type type)
+        {
+            if (typeof(Transform).IsAssignableFrom(type))
+            {
+                if (!type.IsInstanceOfType(go.transform)) go.SetTransform((Transform)New(type));
+                return go.transform;
+            }
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                    if (t != null && go.GetComponent(t) == null) AddComponent(go, t);
+            var c = (Component)New(type);
+            c.go = go;
+            go.components.Add(c);
+            c.Added();
+            if (c is MonoBehaviour mb && !go.isAsset)
+            {
+                behaviours.Add(mb);
+                Refresh(mb);
+            }
+            return c;
+        }
+
+        internal static void Refresh(GameObject go)
+        {
+            if (go.isAsset || go.destroyed) return;
+            foreach (var c in go.components.ToArray()) if (c is MonoBehaviour mb) Refresh(mb);
+            foreach (var t in go.transform.children.ToArray()) Refresh(t.go);
+        }
+
+        internal static void Refresh(MonoBehaviour mb)
+        {
+            if (mb.go.isAsset || mb.destroyed) return;
+            bool active = mb.go.activeInHierarchy;
+            if (active && !mb.awoken)
+            {
+                mb.awoken = true;
+                Send(mb, "Awake");
+                if (mb.destroyed) return;
+                active = mb.go.activeInHierarchy;
+            }
+            bool on = active && mb.en;
+            if (on && !mb.onEnabled) { mb.onEnabled = true; Send(mb, "OnEnable"); }
+            else if (!on && mb.onEnabled) { mb.onEnabled = false; Send(mb, "OnDisable"); }
+            if (!active) Coroutines.Stop(mb, null);
+        }
+
+        internal static IEnumerable<Object> Find(Type type, bool includeInactive)
+        {
+            foreach (var go in objects.ToArray())
+            {
+                if (go.destroyed || !includeInactive && !go.activeInHierarchy) continue;
+                if (type.IsInstanceOfType(go)) yield return go;
+                foreach (var c in go.components) if (type.IsInstanceOfType(c)) yield return c;
+            }
+        }
+
+        internal static void Destroy(Object obj, float t)
+        {
+            if ((object)obj == null) return;
+            if (t > 0) timed.Add((obj, Time.time + t));
+            else if (inFrame) pending.Add(obj);
+            else DestroyNow(obj);
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if ((object)obj == null || obj.destroyed) return;
+            if (obj is GameObject go)
+            {
+                DestroyTree(go);
+                go.transform.parentT?.children.Remove(go.transform);
+            }
+            else if (obj is Transform) Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
+            else if (obj is Component c) DestroyComponent(c);
+            else
+            {
+                if (obj is ScriptableObject) { Send(obj, "OnDisable"); Send(obj, "OnDestroy"); }
+                obj.destroyed = true;
+            }
+        }
+
+        static void DestroyTree(GameObject go)
+        {
+            foreach (var c in go.components.ToArray())
+                if (c is MonoBehaviour mb && mb.onEnabled) { mb.onEnabled = false; Send(mb, "OnDisable"); }
+            foreach (var c in go.components.ToArray()) if (!c.destroyed) DestroyComponent(c, true);
+            foreach (var t in go.transform.children.ToArray()) DestroyTree(t.go);
+            go.transform.destroyed = go.destroyed = true;
+            objects.Remove(go);
+        }
+
+        static void DestroyComponent(Component c, bool withObject = false)
+        {
+            if (c is MonoBehaviour mb)
+            {
+                if (mb.onEnabled) { mb.onEnabled = false; Send(mb, "OnDisable"); }
+                Coroutines.Stop(mb, null);
+                Invokes.Cancel(mb, null);
+                if (mb.awoken && !mb.go.isAsset) Send(mb, "OnDestroy");
+                behaviours.Remove(mb);
+            }
+            if (c is Transform) return;
+            c.destroyed = true;
+            if (!withObject) c.go.components.Remove(c);
+        }
+
+        internal static void DestroyPending()
+        {
+            for (int i = timed.Count - 1; i >= 0; i--)
+                if (timed[i].at <= Time.time) { pending.Add(timed[i].obj); timed.RemoveAt(i); }
+            while (pending.Count > 0)
+            {
+                var all = pending.ToArray();
+                pending.Clear();
+                foreach (var o in all) DestroyNow(o);
+            }
+        }
+
+        internal static void Clear()
+        {
+            foreach (var go in objects.ToArray()) if (go.transform.parentT == null) DestroyNow(go);
+            foreach (var go in objects.ToArray()) DestroyNow(go);
+            objects.Clear();
+            behaviours.Clear();
+            pending.Clear();
+            timed.Clear();
+        }
+    }
+}
