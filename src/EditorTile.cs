@@ -1,4 +1,4 @@
-using System;
+using Enum = System.Enum;
 using System.Collections.Generic;
 using System.Linq;
 using PrineRex.Utils.Behaviours;
