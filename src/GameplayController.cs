@@ -32,11 +32,13 @@ public class GameplayController : Singleton<GameplayController> {
     }
 
     /// <summary>
-    /// A valid current level from the shell is built from its config; anything else falls back to a
-    /// randomly seeded generated level.
+    /// A level from the editor comes first; then a valid current level from the shell is built from
+    /// its config; anything else falls back to a randomly seeded generated level.
     /// </summary>
     private void Start() {
-        if (TApi.currentLevel != null
+        if (HandleEditorLevel()) {
+            // A level sent from the editor's Play is played as it was edited.
+        } else if (TApi.currentLevel != null
             && TApi.currentLevel.first >= 0 && TApi.currentLevel.second >= 0
             && levelPacksConfig.GetLevel(TApi.currentLevel) != null)
         {

@@ -197,6 +197,7 @@ public class LevelEditorController : ProtectedSingleton<LevelEditorController>
         currentLoadedLevel.id = levelID;
 
         string path = LEVEL_DIR + levelName + ".asset";
+        UnityEditor.AssetDatabase.CreateAsset(currentLoadedLevel, path);
     }
 
     public void Load()

@@ -26,7 +26,7 @@ namespace DG.Tweening
             return tween;
         }
 
-        /// -1 loops for ever; each loop restarts from the start values.
+        // -1 loops for ever; each loop restarts from the start values.
         public static T SetLoops<T>(this T tween, int loops) where T : Tween
         {
             tween.loops = loops;
@@ -152,7 +152,7 @@ namespace DG.Tweening
             return To(target, duration, () => target.alpha, a => target.alpha = a, endValue);
         }
 
-        /// Kills the tweens made on this target (not those inside sequences); complete first jumps them to their end.
+        // Kills the tweens made on this target (not those inside sequences); complete first jumps them to their end.
         public static int DOKill(this Component target, bool complete = false)
         {
             return DOTween.Kill(target, complete);

@@ -54,7 +54,7 @@ namespace DG.Tweening
             }
         }
 
-        /// Sets every value the tween drives to where it is at the given time since the tween's own start.
+        // Sets every value the tween drives to where it is at the given time since the tween's own start.
         internal void Goto(float time)
         {
             time -= delay;
@@ -85,7 +85,7 @@ namespace DG.Tweening
 
         internal abstract void Rewind();
 
-        /// Tweens play from the frame after they are made, so there is nothing left to start.
+        // Tweens play from the frame after they are made, so there is nothing left to start.
         public void Play()
         {
         }
@@ -298,7 +298,7 @@ namespace DG.Tweening
         }
     }
 
-    /// Advances every tween on each frame of the engine.
+    // Advances every tween on each frame of the engine.
     internal class TweenRunner : MonoBehaviour
     {
         private void Update()

@@ -5,18 +5,15 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
-        A = 97, D = 100, R = 114, S = 115, W = 119, Delete = 127,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
+        None = 0, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57
     }
 
     public static class Input
     {
         static readonly HashSet<KeyCode> queued = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 
-        // A simulated press: GetKeyDown/GetKey during the next frame, GetKeyUp during the frame after.
+        // A simulated press: GetKeyDown during the next frame, GetKeyUp during the frame after.
         public static void SimulateKeyDown(KeyCode key) => queued.Add(key);
 
         internal static void BeginFrame()
@@ -30,20 +27,10 @@ namespace UnityEngine
 
         internal static void Clear() { queued.Clear(); down.Clear(); up.Clear(); }
 
-        static KeyCode Code(string name) => name.Length == 1 && char.IsDigit(name[0]) ? KeyCode.Alpha0 + (name[0] - '0')
-            : System.Enum.TryParse<KeyCode>(name, true, out var k) ? k : KeyCode.None;
-
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKeyDown(string name) => GetKeyDown(Code(name));
-        public static bool GetKey(KeyCode key) => down.Contains(key);
-        public static bool GetKey(string name) => GetKey(Code(name));
+        public static bool GetKeyDown(string name) => GetKeyDown(name.Length == 1 && char.IsDigit(name[0]) ? KeyCode.Alpha0 + (name[0] - '0')
+            : System.Enum.TryParse<KeyCode>(name, true, out var k) ? k : KeyCode.None);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static bool GetKeyUp(string name) => GetKeyUp(Code(name));
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
         public static float GetAxis(string axisName) => 0;
-        public static Vector3 mousePosition { get; set; }
-        public static int touchCount => 0;
     }
 }

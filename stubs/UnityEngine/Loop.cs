@@ -17,7 +17,6 @@ namespace UnityEngine
             SceneManagement.SceneManager.Clear();
             Input.Clear();
             Time.Clear();
-            Application.isFocused = true;
         }
 
         public static void Step(float deltaTime = 1f / 60f)
@@ -50,7 +49,6 @@ namespace UnityEngine
 
         public static void SetFocus(bool focus)
         {
-            Application.isFocused = focus;
             foreach (var mb in Runtime.behaviours.ToArray())
                 if (!mb.destroyed && mb.go.activeInHierarchy) Runtime.Send(mb, "OnApplicationFocus", focus);
         }
@@ -61,29 +59,24 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static int frameCount { get; private set; }
-        public static float timeScale { get; set; } = 1;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Begin(float dt)
         {
             frameCount++;
-            deltaTime = dt * timeScale;
-            unscaledDeltaTime = dt;
-            time += deltaTime;
-            timeSinceLevelLoad += deltaTime;
+            deltaTime = dt;
+            time += dt;
+            timeSinceLevelLoad += dt;
             unscaledTime += dt;
             realtimeSinceStartup += dt;
         }
 
         internal static void Clear()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0;
+            time = deltaTime = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0;
             frameCount = 0;
-            timeScale = 1;
         }
     }
 
@@ -95,46 +88,11 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting => Time.realtimeSinceStartup < until;
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
 
     public class AsyncOperation : YieldInstruction
     {
-        bool done;
-        public bool isDone { get => done && allowSceneActivation; internal set { done = value; if (isDone) completed?.Invoke(this); } }
-        public float progress => isDone ? 1 : done ? 0.9f : 0;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
+        public bool isDone { get; internal set; }
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -216,11 +174,11 @@ namespace UnityEngine
 
     internal static class Invokes
     {
-        internal class Call { public MonoBehaviour mb; public string name; public float at, rate; public bool cancelled; }
+        internal class Call { public MonoBehaviour mb; public string name; public float at; public bool cancelled; }
         internal static readonly List<Call> list = new List<Call>();
 
-        internal static void Add(MonoBehaviour mb, string name, float time, float rate) =>
-            list.Add(new Call { mb = mb, name = name, at = Time.time + time, rate = rate });
+        internal static void Add(MonoBehaviour mb, string name, float time) =>
+            list.Add(new Call { mb = mb, name = name, at = Time.time + time });
 
         internal static void Cancel(MonoBehaviour mb, string name)
         {
@@ -236,7 +194,7 @@ namespace UnityEngine
             {
                 if (c.cancelled || Time.time < c.at - 1e-5f) continue;
                 if (c.mb.destroyed) { c.cancelled = true; continue; }
-                if (c.rate > 0) c.at += c.rate; else c.cancelled = true;
+                c.cancelled = true;
                 Runtime.Send(c.mb, c.name);
             }
             list.RemoveAll(c => c.cancelled);

@@ -7,15 +7,12 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
-
     public class Object
     {
         static int nextId;
         readonly int id = ++nextId;
         internal bool destroyed;
         internal string objName = "";
-        public HideFlags hideFlags { get; set; }
 
         public string name
         {
@@ -23,7 +20,6 @@ namespace UnityEngine
             set { if (this is Component c) c.go.objName = value; else objName = value; }
         }
 
-        public int GetInstanceID() => id;
         public override string ToString() => $"{name} ({GetType().FullName})";
         public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
         public override int GetHashCode() => id;
@@ -33,8 +29,7 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !IsNull(o);
 
-        public static void Destroy(Object obj) => Runtime.Destroy(obj, 0);
-        public static void Destroy(Object obj, float t) => Runtime.Destroy(obj, t);
+        public static void Destroy(Object obj) => Runtime.Destroy(obj);
         public static void DestroyImmediate(Object obj) => Runtime.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target)
         {
@@ -45,24 +40,8 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Instantiate(original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Instantiate(original, position, rotation, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            var clone = (T)Cloner.Instantiate(original, parent, false, true);
-            var t = (clone as GameObject)?.transform ?? (clone as Component)?.transform;
-            t.position = position;
-            t.rotation = rotation;
-            Cloner.Activate(t.go);
-            return clone;
-        }
-        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false);
-
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>(false).FirstOrDefault();
-        public static T FindObjectOfType<T>(bool includeInactive) where T : Object => FindObjectsOfType<T>(includeInactive).FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType<T>(false);
-        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => Runtime.Find(typeof(T), includeInactive).Cast<T>().ToArray();
-        public static Object FindObjectOfType(Type type) => Runtime.Find(type, false).FirstOrDefault();
-        public static Object[] FindObjectsOfType(Type type) => Runtime.Find(type, false).ToArray();
+        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+        public static T[] FindObjectsOfType<T>() where T : Object => Runtime.Find(typeof(T), false).Cast<T>().ToArray();
     }
 
     public sealed class GameObject : Object
@@ -77,10 +56,6 @@ namespace UnityEngine
             isAsset = Runtime.building > 0;
             SetTransform(new Transform());
             if (!isAsset) Runtime.objects.Add(this);
-        }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
         }
 
         internal void SetTransform(Transform t)
@@ -100,12 +75,8 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
         public GameObject gameObject => this;
-        public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf => active;
         public bool activeInHierarchy => !destroyed && active && (transform.parentT == null || transform.parentT.go.activeInHierarchy);
-        public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -119,9 +90,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { foreach (var c in components) if (c is T t) return t; return default; }
         public Component GetComponent(Type type) { foreach (var c in components) if (type.IsInstanceOfType(c)) return c; return null; }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(components.OfType<T>()); }
 
         internal IEnumerable<GameObject> Tree(bool includeInactive)
         {
@@ -141,18 +109,6 @@ namespace UnityEngine
                 if (t.go.activeInHierarchy) { var c = t.go.GetComponent<T>(); if (c != null) return c; }
             return default;
         }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (var t = transform; t != null; t = t.parentT)
-                if (includeInactive || t.go.activeInHierarchy) list.AddRange(t.go.components.OfType<T>());
-            return list.ToArray();
-        }
-
-        public static GameObject Find(string name) => Runtime.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.objName == name);
-        public static GameObject FindWithTag(string tag) => Runtime.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Runtime.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
     }
 
     public class Component : Object
@@ -162,19 +118,13 @@ namespace UnityEngine
 
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => go.TryGetComponent(out component);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public void GetComponents<T>(List<T> results) => go.GetComponents(results);
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
     }
 
     public class Behaviour : Component
@@ -187,22 +137,16 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started, onEnabled;
-        public bool useGUILayout { get; set; } = true;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Runtime.Method(GetType(), methodName, 0).Invoke(this, null));
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, routine);
         public void StopAllCoroutines() => Coroutines.Stop(this, null);
 
-        public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time, -1);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Invokes.Add(this, methodName, time, repeatRate);
+        public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time);
         public void CancelInvoke() => Invokes.Cancel(this, null);
         public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
         public bool IsInvoking() => Invokes.Has(this, null);
         public bool IsInvoking(string methodName) => Invokes.Has(this, methodName);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class ScriptableObject : Object
@@ -221,7 +165,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Object> pending = new List<Object>();
-        internal static readonly List<(Object obj, float at)> timed = new List<(Object, float)>();
         internal static int building;
         internal static bool inFrame;
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -264,7 +207,7 @@ namespace UnityEngine
             }
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && go.GetComponent(t) == null) AddComponent(go, t);
+                    if (t != null && !t.IsAbstract && go.GetComponent(t) == null) AddComponent(go, t);
             var c = (Component)New(type);
             c.go = go;
             go.components.Add(c);
@@ -311,11 +254,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void Destroy(Object obj, float t)
+        internal static void Destroy(Object obj)
         {
             if ((object)obj == null) return;
-            if (t > 0) timed.Add((obj, Time.time + t));
-            else if (inFrame) pending.Add(obj);
+            if (inFrame) pending.Add(obj);
             else DestroyNow(obj);
         }
 
@@ -363,8 +305,6 @@ namespace UnityEngine
 
         internal static void DestroyPending()
         {
-            for (int i = timed.Count - 1; i >= 0; i--)
-                if (timed[i].at <= Time.time) { pending.Add(timed[i].obj); timed.RemoveAt(i); }
             while (pending.Count > 0)
             {
                 var all = pending.ToArray();
@@ -375,12 +315,14 @@ namespace UnityEngine
 
         internal static void Clear()
         {
-            foreach (var go in objects.ToArray()) if (go.transform.parentT == null) DestroyNow(go);
-            foreach (var go in objects.ToArray()) DestroyNow(go);
+            // OnDestroy may make new objects (a singleton looked up again): a few passes, then the rest just go.
+            for (int pass = 0; pass < 3 && objects.Count > 0; pass++)
+                foreach (var go in objects.ToArray()) DestroyNow(go.transform.root.go);
+            foreach (var go in objects)
+                foreach (var c in go.components) c.destroyed = go.destroyed = true;
             objects.Clear();
             behaviours.Clear();
             pending.Clear();
-            timed.Clear();
         }
     }
 }

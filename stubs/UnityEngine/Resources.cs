@@ -55,7 +55,11 @@ namespace UnityEngine
             var file = Path.Combine(Root, path + ".json");
             if (!File.Exists(file)) return null;
             Runtime.building++;
-            try { return cache[path] = Build(JObject.Parse(File.ReadAllText(file)), typeof(Object), Path.GetFileName(path), null); }
+            try
+            {
+                var asset = Build(JObject.Parse(File.ReadAllText(file)), typeof(Object), Path.GetFileName(path), null);
+                return cache[path] = asset is Component c ? c.go : asset;
+            }
             finally { Runtime.building--; }
         }
 

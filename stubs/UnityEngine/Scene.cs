@@ -9,34 +9,27 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool isLoaded => true;
-        public bool IsValid() => name != null;
     }
 
     public static class SceneManager
     {
         static Scene active = new Scene { name = "" };
-        static readonly List<(string name, AsyncOperation op)> queued = new List<(string, AsyncOperation)>();
+        static readonly List<(string name, AsyncOperation op, int frame)> queued = new List<(string, AsyncOperation, int)>();
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
 
         public static Scene GetActiveScene() => active;
-        public static int sceneCount => 1;
 
-        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName)
         {
-            if (Runtime.inFrame) queued.Add((sceneName, null));
+            if (Runtime.inFrame) queued.Add((sceneName, null, 0));
             else Load(sceneName);
         }
 
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             var op = new AsyncOperation();
-            queued.Add((sceneName, op));
+            queued.Add((sceneName, op, Time.frameCount + (Runtime.inFrame ? 1 : 0)));
             return op;
         }
 
@@ -44,8 +37,8 @@ namespace UnityEngine.SceneManagement
         {
             for (int i = 0; i < queued.Count; i++)
             {
-                var (name, op) = queued[i];
-                if (op != null && !op.allowSceneActivation) continue;
+                var (name, op, frame) = queued[i];
+                if (Time.frameCount < frame) continue;
                 queued.RemoveAt(i--);
                 Load(name);
                 if (op != null) op.isDone = true;
@@ -54,10 +47,8 @@ namespace UnityEngine.SceneManagement
 
         static void Load(string sceneName)
         {
-            var old = active;
             foreach (var go in Runtime.objects.ToArray())
                 if (!go.destroyed && go.transform.parentT == null && !go.keep) Runtime.DestroyNow(go);
-            sceneUnloaded?.Invoke(old);
             active = new Scene { name = sceneName };
             Time.timeSinceLevelLoad = 0;
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);

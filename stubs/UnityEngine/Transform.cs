@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
 
     public class Transform : Component, IEnumerable
     {
@@ -23,33 +22,16 @@ namespace UnityEngine
         public Quaternion rotation { get => parentT == null ? lr : parentT.rotation * lr; set => lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls);
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 forward => rotation * Vector3.forward;
-        public bool hasChanged { get; set; }
 
         static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
         public Vector3 TransformPoint(Vector3 p) { var v = lp + lr * Vector3.Scale(ls, p); return parentT == null ? v : parentT.TransformPoint(v); }
         public Vector3 InverseTransformPoint(Vector3 p) { var v = parentT == null ? p : parentT.InverseTransformPoint(p); return Div(Quaternion.Inverse(lr) * (v - lp), ls); }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-
-        public void Translate(Vector3 t) => Translate(t, Space.Self);
-        public void Translate(Vector3 t, Space relativeTo) => position += relativeTo == Space.World ? t : TransformDirection(t);
-        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            var q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) lr = lr * q; else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
         public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -90,7 +72,6 @@ namespace UnityEngine
             return t;
         }
 
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
     }
 
     public class RectTransform : Transform
@@ -132,12 +113,6 @@ namespace UnityEngine
             set { var r = AnchorRef; localPosition = new Vector3(value.x + r.x, value.y + r.y, localPosition.z); }
         }
 
-        public Vector3 anchoredPosition3D
-        {
-            get { var a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
-            set { anchoredPosition = value; localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
-        }
-
         public Vector2 offsetMin
         {
             get => anchoredPosition - Vector2.Scale(sizeDelta, pivot);
@@ -160,13 +135,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            var s = sizeDelta;
-            s[(int)axis] = size - ParentRect.size[(int)axis] * (anchorMax[(int)axis] - anchorMin[(int)axis]);
-            sizeDelta = s;
-        }
-
         public void GetWorldCorners(Vector3[] corners)
         {
             var r = rect;
@@ -175,16 +143,5 @@ namespace UnityEngine
             corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
             corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
         }
-
-        public void GetLocalCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = new Vector3(r.xMin, r.yMin);
-            corners[1] = new Vector3(r.xMin, r.yMax);
-            corners[2] = new Vector3(r.xMax, r.yMax);
-            corners[3] = new Vector3(r.xMax, r.yMin);
-        }
-
-        public enum Axis { Horizontal, Vertical }
     }
 }

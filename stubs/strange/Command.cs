@@ -63,8 +63,8 @@ namespace strange.extensions.command.impl
             this.injectionBinder = injectionBinder;
         }
 
-        /// Binding a signal not yet known to the injection binder binds it there as a singleton.
-        /// Binding again replaces the signal's commands.
+        // Binding a signal not yet known to the injection binder binds it there as a singleton.
+        // Binding again replaces the signal's commands.
         public ICommandBinding Bind<T>()
         {
             if (!injectionBinder.IsBound(typeof(T)))

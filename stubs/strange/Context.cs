@@ -11,7 +11,7 @@ namespace strange.extensions.context.impl
 {
     public class MVCSContext
     {
-        /// The context that views without a context view above them register with.
+        // The context that views without a context view above them register with.
         public static MVCSContext firstContext;
 
         public MonoBehaviour contextView;

@@ -131,7 +131,7 @@ namespace strange.extensions.injector.impl
             return Inject(target, null);
         }
 
-        /// Values in extras are injected into members of exactly their key type, before the binder is asked.
+        // Values in extras are injected into members of exactly their key type, before the binder is asked.
         internal object Inject(object target, List<KeyValuePair<Type, object>> extras)
         {
             TypeInfo info = GetInfo(target.GetType());

@@ -35,13 +35,10 @@ namespace strange.extensions.mediation.impl
         }
     }
 
-    /// Registers itself with its context at Awake, or at Start when an overriding Awake skipped the base one.
+    // Registers itself with its context at Awake, or at Start when an overriding Awake skipped the base one.
     public class View : MonoBehaviour
     {
-        [NonSerialized]
         internal bool registered;
-
-        [NonSerialized]
         internal List<Mediator> mediators;
 
         protected virtual void Awake()
@@ -108,7 +105,7 @@ namespace strange.extensions.mediation.impl
             this.injectionBinder = injectionBinder;
         }
 
-        /// Binding a view again adds to its mediators.
+        // Binding a view again adds to its mediators.
         public IMediationBinding BindView<T>()
         {
             MediationBinding binding;

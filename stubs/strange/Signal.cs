@@ -8,7 +8,7 @@ namespace strange.extensions.signal.impl
     {
         private readonly List<Action<object[]>> baseListeners = new List<Action<object[]>>();
 
-        /// The declared payload types, in order.
+        // The declared payload types, in order.
         public abstract Type[] GetTypes();
 
         internal void AddBaseListener(Action<object[]> listener)

@@ -87,8 +87,19 @@ namespace PrineRex.LevelBaker
 			Debug.Log("[LevelBaker] Bake complete.");
 		}
 
+		/// <summary>
+		/// Keeps the found seed as the level being baked, then asks for the next missing one.
+		/// </summary>
 		private void OnSeedFound(int parametersID, int seed, int starCount)
 		{
+			BakedLevelConfig level = ScriptableObject.CreateInstance<BakedLevelConfig>();
+			level.seed = seed;
+			level.parametersID = parametersID;
+			level.stars = starCount;
+			levelPackData.SetLevel(levelID, level);
+
+			levelID++;
+			BakeIncremently();
 		}
 
 		private void OnDestroy()

@@ -43,6 +43,16 @@ namespace PrineRex.LevelPacks {
             return levelID >= 0 && levelID < levels.Count ? levels[levelID] : null;
         }
 
+        /// <summary>
+        /// Puts a level at the ID, growing the pack with empty slots up to it.
+        /// </summary>
+        public void SetLevel(int levelID, LevelConfig level) {
+            while (levels.Count <= levelID) {
+                levels.Add(null);
+            }
+            levels[levelID] = level;
+        }
+
     }
 
 }

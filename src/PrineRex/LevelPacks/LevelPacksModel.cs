@@ -34,7 +34,7 @@ namespace PrineRex.LevelPacks {
             Tuple<int, int> lockedLevel = null;
             for (int i = 0; i < levelPacksConfig.NumPacks; i++) {
                 int levelID = CurrentLevel(i);
-                if (levelID < levelPacksConfig.GetPack(i).NumLevels) {
+                if (levelID < NumLevels(i)) {
                     if (IsPackUnlocked(i)) {
                         return new Tuple<int, int>(i, levelID);
                     }
@@ -50,7 +50,7 @@ namespace PrineRex.LevelPacks {
         /// The first level of the pack not completed; NumLevels once all are.
         /// </summary>
         public int CurrentLevel(int packID) {
-            int numLevels = levelPacksConfig.GetPack(packID).NumLevels;
+            int numLevels = NumLevels(packID);
             int levelID = 0;
             while (levelID < numLevels && IsLevelCompleted(packID, levelID)) {
                 levelID++;
@@ -75,7 +75,7 @@ namespace PrineRex.LevelPacks {
         /// otherwise null.
         /// </summary>
         public Tuple<int, int> NextLevel(int packID, int levelID) {
-            if (levelID + 1 < levelPacksConfig.GetPack(packID).NumLevels) {
+            if (levelID + 1 < NumLevels(packID)) {
                 return new Tuple<int, int>(packID, levelID + 1);
             }
             if (packID + 1 < levelPacksConfig.NumPacks && IsPackUnlocked(packID + 1)) {
@@ -85,7 +85,7 @@ namespace PrineRex.LevelPacks {
         }
 
         public bool IsPackUnlocked(int packID) {
-            return packID == 0 || save.GetPack(packID).isUnlocked;
+            return packID == 0 || packID > 0 && save.GetPack(packID).isUnlocked;
         }
 
         public bool IsLevelUnlocked(int packID, int levelID) {
@@ -113,7 +113,7 @@ namespace PrineRex.LevelPacks {
 
         public int NumCollectedStars(int packID) {
             int stars = 0;
-            for (int i = 0; i < levelPacksConfig.GetPack(packID).NumLevels; i++) {
+            for (int i = 0; i < NumLevels(packID); i++) {
                 stars += NumCollectedStars(packID, i);
             }
             return stars;
@@ -121,7 +121,7 @@ namespace PrineRex.LevelPacks {
 
         public int NumCompletedLevels(int packID) {
             int numLevels = 0;
-            for (int i = 0; i < levelPacksConfig.GetPack(packID).NumLevels; i++) {
+            for (int i = 0; i < NumLevels(packID); i++) {
                 if (IsLevelCompleted(packID, i)) {
                     numLevels++;
                 }
@@ -170,6 +170,13 @@ namespace PrineRex.LevelPacks {
             Save();
 
             OnLevelCompleted.Dispatch(packID, levelID);
+        }
+
+        /// <summary>
+        /// 0 for a pack not in the config, such as the -1 of an info view whose data is not set yet.
+        /// </summary>
+        private int NumLevels(int packID) {
+            return packID >= 0 && packID < levelPacksConfig.NumPacks ? levelPacksConfig.GetPack(packID).NumLevels : 0;
         }
 
         public void UnlockPack(int packID) {

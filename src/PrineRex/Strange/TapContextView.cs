@@ -10,7 +10,7 @@ namespace PrineRex.Strange
     {
         protected virtual void Awake()
         {
-            context = (TContext)Activator.CreateInstance(typeof(TContext), this);
+            context = (TContext)Activator.CreateInstance(typeof(TContext), new object[] { this });
             context.Start();
         }
     }

@@ -15,7 +15,7 @@ namespace PrineRex.Strange
         private Color activeColor = Color.white;
 
         [SerializeField]
-        private Color inactiveColor = Color.gray;
+        private Color inactiveColor = new Color(0.5f, 0.5f, 0.5f);
 
         private bool active;
 
