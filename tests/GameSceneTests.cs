@@ -257,6 +257,7 @@ public class GameSceneTests
             Assert.Empty(wins);
             Simulation.Advance(2f);
 
+            System.Console.WriteLine("DBG count " + Field<int>(PrineRex.Utils.AnimationSequencer.AnimationSequencer.Instance, "sequenceCount") + " subs " + (PrineRex.Utils.AnimationSequencer.AnimationSequencer.Instance.OnAllSequencesComplete?.GetInvocationList().Length));
             GameplayWinData win = Assert.Single(wins);
             Assert.Equal((pack, level, model.Points.first, model.Points.second), (win.packID, win.levelID, win.stars, win.totalStars));
             ColorConfig colors = ColorConfigProvider.GetColorConfig();
