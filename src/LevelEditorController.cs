@@ -134,6 +134,8 @@ public class LevelEditorController : ProtectedSingleton<LevelEditorController>
         if (currentLoadedLevel == null)
             Debug.LogError("No level specified.");
 
+        // Kept through the scene load, so that gameplay can take the level from it.
+        DontDestroyOnLoad(gameObject);
         SceneManager.LoadScene("Gameplay");
     }
 
@@ -221,5 +223,6 @@ public class LevelEditorController : ProtectedSingleton<LevelEditorController>
     private void OnDestroy()
     {
         LevelGeneratorWrapper.LevelGenerationComplete -= OnLevelGenerated;
+        initialized = false;
     }
 }

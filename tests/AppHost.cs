@@ -20,7 +20,8 @@ static class AppHost
 
     public static GameObject Root { get; private set; }
 
-    public static void Boot(bool freshSave = true)
+    // beforeStart puts scene objects that the modules find at start (factories) in place before the context starts.
+    public static void Boot(bool freshSave = true, System.Action beforeStart = null)
     {
         Simulation.Reset();
         // What a new process would start with.
@@ -29,6 +30,7 @@ static class AppHost
         PlayerPrefs.FilePath = SaveFile;
         if (freshSave)
             PlayerPrefs.DeleteAll();
+        beforeStart?.Invoke();
         Root = new GameObject("FrameworkContext");
         Root.AddComponent<DontDestroyOnLoad>();
         Root.AddComponent<AudioSourceFactory>();

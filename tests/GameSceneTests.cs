@@ -205,7 +205,11 @@ public class GameSceneTests
             editor.Load();
             Assert.Equal(edited, Grid());
         }
-        finally { Resources.Root = root; }
+        finally
+        {
+            Directory.Delete(Resources.Root, true);
+            Resources.Root = root;
+        }
     }
 
     [Fact]
@@ -217,6 +221,9 @@ public class GameSceneTests
 
         Assert.Equal("(0, 0) Source 1;(1, 0) Multicolor 0;(2, 0) Destination 0", Layout(model.levelModel));
         Assert.Equal(3, Object.FindObjectsOfType<TileView>().Length);
+
+        Fresh(); // the editor goes with the rest of its scene: gameplay makes a level of its own
+        Assert.NotNull(StartGameplay());
     }
 
     static void Tap(TileView view)
@@ -232,7 +239,10 @@ public class GameSceneTests
     {
         Fresh();
         var wins = new List<GameplayWinData>();
-        Shell().GetInstance<GameplayWonSignal>().AddListener(wins.Add);
+        var stars = new List<(int, int)>();
+        InjectionBinder shell = Shell();
+        shell.GetInstance<GameplayWonSignal>().AddListener(wins.Add);
+        shell.GetInstance<StarsChangedSignal>().AddListener((lit, total) => stars.Add((lit, total)));
         TApi.currentLevel = new Tuple<int, int>(pack, level);
         try
         {
@@ -255,11 +265,14 @@ public class GameSceneTests
                 }
             Assert.True(model.gameplayWon);
             Assert.Empty(wins);
-            Simulation.Advance(2f);
+            for (int frame = 0; frame < 3000 && wins.Count == 0; frame++)
+                Simulation.Step();
 
-            System.Console.WriteLine("DBG count " + Field<int>(PrineRex.Utils.AnimationSequencer.AnimationSequencer.Instance, "sequenceCount") + " subs " + (PrineRex.Utils.AnimationSequencer.AnimationSequencer.Instance.OnAllSequencesComplete?.GetInvocationList().Length));
+            Simulation.Advance(1f);
             GameplayWinData win = Assert.Single(wins);
             Assert.Equal((pack, level, model.Points.first, model.Points.second), (win.packID, win.levelID, win.stars, win.totalStars));
+            if (model.Points.first > 0)
+                Assert.Equal((model.Points.first, model.Points.second), stars.Last());
             ColorConfig colors = ColorConfigProvider.GetColorConfig();
             foreach (TileModel tile in Tiles(model.levelModel))
             {

@@ -24,7 +24,9 @@ namespace UnityEngine.Audio
 {
     public class AudioMixerSnapshot : Object
     {
-        public void TransitionTo(float timeToReach) { }
+        // The snapshot that the mixer last moved to, for the host to read.
+        public static AudioMixerSnapshot Current { get; private set; }
+        public void TransitionTo(float timeToReach) => Current = this;
     }
 
     public class AudioMixerGroup : Object { }

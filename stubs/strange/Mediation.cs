@@ -35,7 +35,8 @@ namespace strange.extensions.mediation.impl
         }
     }
 
-    // Registers itself with its context at Awake, or at Start when an overriding Awake skipped the base one.
+    // Registers itself at Awake with the context of a context view above it; at Start (the last try, as in StrangeIoC)
+    // with that one or else the first context. A view woken outside the context view so waits until it is placed.
     public class View : MonoBehaviour
     {
         internal bool registered;
@@ -43,12 +44,12 @@ namespace strange.extensions.mediation.impl
 
         protected virtual void Awake()
         {
-            Register();
+            Register(false);
         }
 
         protected virtual void Start()
         {
-            Register();
+            Register(true);
         }
 
         protected virtual void OnDestroy()
@@ -63,14 +64,14 @@ namespace strange.extensions.mediation.impl
             }
         }
 
-        private void Register()
+        private void Register(bool finalTry)
         {
             if (registered)
             {
                 return;
             }
             ContextView contextView = GetComponentInParent<ContextView>();
-            MVCSContext context = contextView != null && contextView.context != null ? contextView.context : MVCSContext.firstContext;
+            MVCSContext context = contextView != null && contextView.context != null ? contextView.context : finalTry ? MVCSContext.firstContext : null;
             if (context != null)
             {
                 registered = true;

@@ -61,7 +61,13 @@ namespace PrineRex.Config
             while(true)
             {
                 // Cache expiry equals the loop period, so each pass can fetch fresh values.
-                FirebaseRemoteConfig.FetchAsync(TimeSpan.FromSeconds(fetchDelay)).ContinueWith(OnFetched);
+                System.Threading.Tasks.Task fetch = FirebaseRemoteConfig.FetchAsync(TimeSpan.FromSeconds(fetchDelay));
+                // Handled here on the main thread, as the listeners start coroutines and write prefs.
+                while(!fetch.IsCompleted)
+                {
+                    yield return null;
+                }
+                OnFetched(fetch);
                 yield return new WaitForSeconds(fetchDelay);
             }
         }

@@ -6,7 +6,8 @@ using UnityEngine;
 namespace PrineRex.CrossPromo
 {
     /// <summary>
-    /// Reads each picture (a local path or file:// url) once and hands out the cached sprite.
+    /// Reads each picture (a file:// url, or a path under the Resources folder) once and hands out the
+    /// cached sprite.
     /// </summary>
     public static class ImageCache
     {
@@ -22,7 +23,7 @@ namespace PrineRex.CrossPromo
             {
                 try
                 {
-                    string path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
+                    string path = url.StartsWith("file://") ? new Uri(url).LocalPath : Path.Combine(Resources.Root, url);
                     File.ReadAllBytes(path);
                     sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
                     sprite.name = Path.GetFileName(path);
