@@ -188,7 +188,9 @@ public class ProgressionTests
             AppHost.Set(b, "hintPrice", Child(b.transform).AddComponent<Text>());
             AppHost.Set(b, "hintPriceGO", Child(b.transform));
             AppHost.Set(b, "activeGO", Child(b.transform));
+            AppHost.Set(b, "ctaTarget", Child(b.transform).AddComponent<Image>());
         });
+        var glow = Field<Image>(button, "ctaTarget");
         Load(0, 1);
         var economy = AppHost.Get<EconomyModel>();
         economy.AddCurrency(30 - economy.CurrencyAmount);
@@ -216,12 +218,13 @@ public class ProgressionTests
             Assert.NotNull(Find<NoCurrencyWindow>());
             Assert.Equal((3, 2, 10), (on, off, economy.CurrencyAmount));
             Assert.False(button.cta);
-            Simulation.Advance(15f);
+            Simulation.Advance(15.2f);
             Assert.True(button.cta);
+            Assert.NotEqual(Color.white, glow.color);
             economy.AddCurrency(30);
             AppHost.Click(button);
             Assert.Equal((4, 2, 0), (on, off, economy.CurrencyAmount));
-            Assert.False(button.cta);
+            Assert.Equal(Color.white, glow.color);
         }
         finally
         {

@@ -237,6 +237,17 @@ public class ServiceTests
         Assert.Contains("[FirebaseAnalytics] SettingsWindowShow {tab=LevelPacks}", log);
         Assert.Contains("[UnityAnalytics] SettingsWindowShow {tab=LevelPacks}", log);
 
+        Load(0, 1);
+        PrineRex.Api.TApi.GameplayWon(3, 3, 0f);
+        AppHost.Get<TryShowAdSignal>().Dispatch(AdPlacement.Currency);
+        AppHost.Get<PrineRex.Spin.ShowSpinWindowSignal>().Dispatch(true);
+        AppHost.Get<LevelPackUnlockedSignal>().Dispatch(1);
+        AppHost.Get<PrineRex.Skins.SkinUnlockedSignal>().Dispatch(0, "skin2");
+        AppHost.Get<PrineRex.IAP.IAPModel>().PurchaseProduct("com.example.tilepuzzle.coins250");
+        Simulation.Advance(1f);
+        Assert.All(new[] { "GameStart", "GameEnd", "AdShow", "RewardedAdShow", "AdComplete", "RewardedAdComplete", "SpinWindowShow",
+            "LevelPackUnlocked", "SkinUnlocked", "PurchaseInit", "PurchaseFail" }, name => Assert.NotNull(recorder.Last(name)));
+
         Simulation.Advance(10f);
         Assert.Equal("other", recorder.properties["UA_Source"]);
         log = Capture(() => Boot(fresh: false));
@@ -418,5 +429,109 @@ public class ServiceTests
         Assert.DoesNotContain(clicked.Data.gameName, Enumerable.Range(0, 20).Select(i => Placement(CrossPromoPlacement.Banner).Data.gameName));
         AppHost.Click(Placement(CrossPromoPlacement.Banner));
         Assert.False(Placement(CrossPromoPlacement.Banner).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void InstallSourceIsDecidedOnceSavedAndAnnouncedToTheAdsSegmentAndAnalytics()
+    {
+        string Decided(Action act, string link = null)
+        {
+            string log = Capture(() =>
+            {
+                Boot(beforeStart: () => Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = link);
+                act();
+            });
+            string source = PlayerPrefs.GetString("InstallSource.InstallSource", "");
+            Assert.Contains("[Appodeal] segment filter TrafficSourceName=" + source, log);
+            Assert.Contains("[FirebaseAnalytics] user property UA_Source=" + source, log);
+            Assert.Contains("[FirebaseAnalytics] DeepLinkInit {installOrigin=" + source + "}", log);
+            return source;
+        }
+        Assert.Equal("facebookads", Decided(() => Simulation.Advance(10f), "https://example.com/open?origin=ad42"));
+        Assert.Equal("organic", Decided(() => Object.FindObjectOfType<TAInstallReferrer>()
+            .OnInstallReferrerCallback("utm_source=google-play&utm_medium=organic")));
+        Assert.Equal("other", Decided(() => Simulation.Advance(10f)));
+
+        string again = Capture(() =>
+        {
+            Boot(fresh: false, () => Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = "https://example.com/open?origin=ad42");
+            Simulation.Advance(10f);
+        });
+        Assert.Equal("other", PlayerPrefs.GetString("InstallSource.InstallSource", ""));
+        Assert.Contains("[Appodeal] segment filter TrafficSourceName=other", again);
+        Assert.DoesNotContain("DeepLinkInit", again);
+    }
+
+    [Fact]
+    public void NotificationsStartWithTheAppAndAClickReachesItsSignalAndAnalytics()
+    {
+        string log = Capture(() => Boot());
+        Assert.Contains("[UTNotifications] initialized", log);
+        var recorder = Record();
+        var clicks = new List<int>();
+        AppHost.Get<PrineRex.LocalNotifications.NotificationClickedSignal>().AddListener(data => clicks.Add(data.id));
+
+        UTNotifications.Manager.Instance.SimulateClick(7);
+        Assert.Equal(new[] { 7 }, clicks);
+        Assert.Equal("7", recorder.Last("NotificationClick").parameters["id"]);
+    }
+
+    [Fact]
+    public void MigrateOldSaveTurnsTheOldEconomySaveIntoSkinsCurrencyAndPacksAndDeletesIt()
+    {
+        Boot(beforeStart: () =>
+        {
+            PlayerPrefs.SetString("Economy.Save", "{\"hints\":4,\"skinItems\":[\"com.rendatix.connect.skin1\",\"com.old.skin4\"],\"activeSkin\":\"com.rendatix.connect.skin3\"}");
+            PlayerPrefs.SetString("LevelPacks.Save", "{\"packs\":[{\"levels\":[{\"completed\":true}]},{\"levels\":[{\"completed\":true}]},{}]}");
+            new GameObject("MigrateOldSave").AddComponent<PrineRex.SaveCompatibility.MigrateOldSave>();
+        });
+
+        var skins = AppHost.Get<PrineRex.Skins.SkinsModel>();
+        Assert.True(skins.IsSkinUnlocked("skin6"));
+        Assert.True(skins.IsSkinUnlocked("skin4"));
+        Assert.Equal("skin7", skins.GetActiveSkin(0));
+        Assert.Equal(600, AppHost.Get<PrineRex.Economy.EconomyModel>().CurrencyAmount);
+        Assert.True(AppHost.Get<LevelPacksModel>().IsPackUnlocked(1));
+        Assert.False(AppHost.Get<LevelPacksModel>().IsPackUnlocked(2));
+        Assert.False(PlayerPrefs.HasKey("Economy.Save"));
+    }
+
+    [Fact]
+    public void LocalizationIsReadFromTheTable()
+    {
+        Boot();
+        Assert.Equal("Themes", PrineRex.Api.TApi.GetLocalization("skins_category_themes"));
+        Assert.Equal("no_such_key", PrineRex.Api.TApi.GetLocalization("no_such_key"));
+        var text = new GameObject("Text").AddComponent<UnityEngine.UI.Text>();
+        var tutorial = AppHost.Make<GameplayTutorialText>(t =>
+        {
+            AppHost.Set(t, "text", text);
+            AppHost.Set(t, "localizationKey", "tutorial_conflict");
+        });
+        tutorial.Show();
+        Assert.Equal("Colors can't mix! Turn the tiles so each color has its own path.", text.text);
+    }
+
+    [Fact]
+    public void TheLevelSpinIsNotOfferedDuringTheFirstLevels()
+    {
+        int Offered()
+        {
+            int offered = 0;
+            for (int i = 0; i < 20; i++)
+            {
+                PrineRex.Api.TApi.GameplayWon(3, 3, 0f);
+                Simulation.Advance(1f);
+                var window = Object.FindObjectOfType<PrineRex.Result.ResultWindow>();
+                offered += window.GetComponentInChildren<PrineRex.Result.LevelSpinButton>() != null ? 1 : 0;
+                AppHost.Get<WindowModel>().Hide(window);
+                Simulation.Advance(1f);
+            }
+            return offered;
+        }
+        Boot();
+        Assert.Equal(0, Offered());
+        Load(0, 1);
+        Assert.InRange(Offered(), 1, 19);
     }
 }

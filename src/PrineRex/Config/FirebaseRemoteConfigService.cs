@@ -63,10 +63,11 @@ namespace PrineRex.Config
                 // Cache expiry equals the loop period, so each pass can fetch fresh values.
                 System.Threading.Tasks.Task fetch = FirebaseRemoteConfig.FetchAsync(TimeSpan.FromSeconds(fetchDelay));
                 // Handled here on the main thread, as the listeners start coroutines and write prefs.
-                while(!fetch.IsCompleted)
+                do
                 {
                     yield return null;
                 }
+                while(!fetch.IsCompleted);
                 OnFetched(fetch);
                 yield return new WaitForSeconds(fetchDelay);
             }
