@@ -17,7 +17,6 @@ using PrineRex.NoAds;
 using PrineRex.Plugins;
 using PrineRex.Rater;
 using PrineRex.Strange;
-using PrineRex.Utils.Structures;
 using PrineRex.Windows;
 using UnityEngine;
 using UnityEngine.Audio;
