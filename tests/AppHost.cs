@@ -1,9 +1,13 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using PrineRex.Api;
 using PrineRex.Audio;
+using PrineRex.Back;
 using PrineRex.Context;
+using PrineRex.Gameplay;
+using PrineRex.Plugins;
 using PrineRex.Strange;
 using PrineRex.Utils.Structures;
 using PrineRex.Utils.Behaviours;
@@ -24,7 +28,11 @@ static class AppHost
     public static void Boot(bool freshSave = true, System.Action beforeStart = null)
     {
         Simulation.Reset();
-        // What a new process would start with.
+        // What a new process would start with, for the app's statics that outlive a boot here.
+        TAInstallReferrer.InstallReferrerCallback = null;
+        typeof(BackManager).GetField("coroutine", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = null;
+        Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues.Clear();
         TApi.currentLevel = new Tuple<int, int>(-1, -1);
         TApi.currentSkin = new List<string> { "default" };
         PlayerPrefs.FilePath = SaveFile;
@@ -63,10 +71,37 @@ static class AppHost
     /// </summary>
     public static void Set(object target, string field, object value)
     {
+        FieldOf(target, field).SetValue(target, value);
+    }
+
+    public static T Field<T>(object target, string field)
+    {
+        return (T)FieldOf(target, field).GetValue(target);
+    }
+
+    static FieldInfo FieldOf(object target, string field)
+    {
         System.Type type = target.GetType();
         while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
             type = type.BaseType;
-        type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+        return type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+    }
+
+    /// <summary>
+    /// Loads a prefab or asset of the tests' own data (tests/Data), then gives Resources back the shipped assets.
+    /// </summary>
+    public static T Data<T>(string path, [CallerFilePath] string file = "") where T : Object
+    {
+        string root = Resources.Root;
+        Resources.Root = Path.Combine(Path.GetDirectoryName(file), "Data");
+        try { return Resources.Load<T>(path); }
+        finally { Resources.Root = root; }
+    }
+
+    public static void Load(int pack, int level)
+    {
+        Get<LoadGameplaySignal>().Dispatch(new Tuple<int, int>(pack, level));
+        Simulation.Advance(1f);
     }
 
     public static void Click(TapButton button)

@@ -25,20 +25,10 @@ using Xunit;
 
 public class EconomyTests
 {
-    static string DataRoot([CallerFilePath] string file = "")
-    {
-        return Path.Combine(Path.GetDirectoryName(file), "Data");
-    }
-
     // Puts a piece of the boot scene (tests/Data/Economy) in place under the parent.
     static GameObject Place(string name, Transform parent)
     {
-        string root = Resources.Root;
-        Resources.Root = DataRoot();
-        GameObject prefab;
-        try { prefab = Resources.Load<GameObject>("Economy/" + name); }
-        finally { Resources.Root = root; }
-        return Object.Instantiate(prefab, parent);
+        return Object.Instantiate(AppHost.Data<GameObject>("Economy/" + name), parent);
     }
 
     static GameObject Shop()

@@ -28,24 +28,10 @@ public class GameSceneTests
         PlayerPrefs.DeleteAll();
     }
 
-    static string DataRoot([CallerFilePath] string file = "")
-    {
-        return Path.Combine(Path.GetDirectoryName(file), "Data");
-    }
-
-    // Loads a prefab or asset of the tests' own data, then gives Resources back the shipped assets.
-    static T Data<T>(string path) where T : Object
-    {
-        string root = Resources.Root;
-        Resources.Root = DataRoot();
-        try { return Resources.Load<T>(path); }
-        finally { Resources.Root = root; }
-    }
-
     // Puts each object of the scene in place as a root object, as loading the scene does.
     static void Open(string scene)
     {
-        foreach (Transform sceneObject in Data<GameObject>("GameScene/" + scene).transform)
+        foreach (Transform sceneObject in AppHost.Data<GameObject>("GameScene/" + scene).transform)
             Object.Instantiate(sceneObject.gameObject);
     }
 
@@ -77,17 +63,6 @@ public class GameSceneTests
         return binder;
     }
 
-    static T Field<T>(object target, string name)
-    {
-        for (var type = target.GetType(); type != null; type = type.BaseType)
-        {
-            var field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (field != null)
-                return (T)field.GetValue(target);
-        }
-        throw new System.MissingFieldException(name);
-    }
-
     static IEnumerable<TileModel> Tiles(LevelModel level)
     {
         for (int x = 0; x < level.size.x; x++)
@@ -107,9 +82,9 @@ public class GameSceneTests
         Open("Gameplay");
         Wrapper();
         var controller = Object.FindObjectOfType<GameplayController>();
-        for (int frame = 0; frame < 400 && Field<LevelView>(controller, "levelView") == null; frame++)
+        for (int frame = 0; frame < 400 && AppHost.Field<LevelView>(controller, "levelView") == null; frame++)
             Simulation.Step();
-        return Field<GameplayModel>(controller, "gameplayModel");
+        return AppHost.Field<GameplayModel>(controller, "gameplayModel");
     }
 
     [Fact]
@@ -122,7 +97,7 @@ public class GameSceneTests
         LevelGeneratorWrapper.LevelGenerationComplete += generated;
         try
         {
-            var packs = Data<LevelPacksConfig>("GameScene/Packs");
+            var packs = AppHost.Data<LevelPacksConfig>("GameScene/Packs");
             LevelPackData pack = packs.GetPack(1);
             LevelConfig kept = pack.GetLevel(1);
             var baker = new GameObject("LevelBaker").AddComponent<LevelBaker>();
@@ -155,7 +130,7 @@ public class GameSceneTests
     static void Click(EditorTile cell, string part, PointerEventData.InputButton button = PointerEventData.InputButton.Left, int times = 1)
     {
         for (int i = 0; i < times; i++)
-            Field<IPointerDownHandler>(cell, part).OnPointerDown(new PointerEventData(null) { button = button });
+            AppHost.Field<IPointerDownHandler>(cell, part).OnPointerDown(new PointerEventData(null) { button = button });
     }
 
     // Opens the editor and, through its clicks, makes a source, a bridge and a destination in a row, the source turned a quarter.
@@ -248,7 +223,7 @@ public class GameSceneTests
         {
             GameplayModel model = StartGameplay();
             if (pack == 0)
-                Assert.Equal(Layout(level == 0 ? LevelFactory.CreateLevelModel(Data<SerializedLevelModel>("GameScene/Level"))
+                Assert.Equal(Layout(level == 0 ? LevelFactory.CreateLevelModel(AppHost.Data<SerializedLevelModel>("GameScene/Level"))
                     : LevelGeneratorWrapper.GeneratePrebakedLevel(1006, 0)), Layout(model.levelModel));
             Dictionary<int, TileView> views = Object.FindObjectsOfType<TileView>().ToDictionary(v => v.id);
             Assert.Equal(Tiles(model.levelModel).Select(t => t.id + " " + t.tileType).OrderBy(s => s),
@@ -278,11 +253,11 @@ public class GameSceneTests
             {
                 TileView view = views[tile.id];
                 string turned = view is SourceTileView || view is DestinationTileView ? "connectionsRotationTransform" : "rootTransform";
-                Quaternion shown = Field<Transform>(view, turned).localRotation;
+                Quaternion shown = AppHost.Field<Transform>(view, turned).localRotation;
                 Assert.True(Mathf.Abs(Quaternion.Dot(shown, Quaternion.Euler(0, 0, GameplayViewUtils.GetRotationInDegrees(tile.rotation)))) > 0.9999f);
                 int power = tile.rotatedConnectionLayers[0].value;
                 if (power > 0 && tile.tileType != TileType.Multicolor)
-                    Assert.Equal(colors.foregroundOnColors[power - 1], Field<SpriteRenderer>(view, "connectionsOnRenderer").color);
+                    Assert.Equal(colors.foregroundOnColors[power - 1], AppHost.Field<SpriteRenderer>(view, "connectionsOnRenderer").color);
             }
         }
         finally { TApi.currentLevel = new Tuple<int, int>(-1, -1); }

@@ -24,20 +24,6 @@ public class ProgressionTests
 
     static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
-    static T Field<T>(object target, string name)
-    {
-        System.Type type = target.GetType();
-        while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null)
-            type = type.BaseType;
-        return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-    }
-
-    static void Load(int pack, int level)
-    {
-        AppHost.Get<LoadGameplaySignal>().Dispatch(L(pack, level));
-        Simulation.Advance(1f);
-    }
-
     // Boots on a save with the given progress, with or without the pack screen of the boot scene.
     static void BootAt(System.Action<LevelPacksModel> progress, bool packScreen = false)
     {
@@ -47,14 +33,9 @@ public class ProgressionTests
         {
             if (!packScreen)
                 return;
-            string root = Resources.Root;
-            Resources.Root = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(SourceFile()), "Data");
-            try { Object.Instantiate(Resources.Load<GameObject>("Progression/Packs")); }
-            finally { Resources.Root = root; }
+            Object.Instantiate(AppHost.Data<GameObject>("Progression/Packs"));
         });
     }
-
-    static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string file = "") => file;
 
     static LevelPackButton PackButton(int pack) => Find<LevelPacksView>().GetComponentsInChildren<LevelPackButton>().Single(b => b.PackID == pack);
 
@@ -88,7 +69,7 @@ public class ProgressionTests
         int loads = 0;
         AppHost.Get<GameplayLoadedSignal>().AddListener(l => loads++);
 
-        Load(0, 1);
+        AppHost.Load(0, 1);
         Assert.True(L(0, 1) == TApi.currentLevel);
         Assert.Equal(1, loads);
         Assert.Equal("Gameplay", SceneManager.GetActiveScene().name);
@@ -123,7 +104,7 @@ public class ProgressionTests
     public void WinSavesTheLevelShowsTheResultAndPaysNewStars()
     {
         AppHost.Boot();
-        Load(0, 1);
+        AppHost.Load(0, 1);
         var economy = AppHost.Get<EconomyModel>();
         var packs = AppHost.Get<LevelPacksModel>();
         int currency = economy.CurrencyAmount;
@@ -134,11 +115,11 @@ public class ProgressionTests
         Assert.Equal(2, packs.NumCollectedStars(0, 1));
         var window = Find<ResultWindow>();
         Assert.NotNull(window);
-        Assert.Equal("1-2", Field<Text>(window, "levelName").text);
-        Assert.Equal("+10", Field<Text>(Field<ResultCurrency>(window, "resultCurrency"), "amountText").text);
+        Assert.Equal("1-2", AppHost.Field<Text>(window, "levelName").text);
+        Assert.Equal("+10", AppHost.Field<Text>(AppHost.Field<ResultCurrency>(window, "resultCurrency"), "amountText").text);
         Simulation.Advance(3f);
         Assert.Equal(new[] { true, true, false }, window.GetComponentsInChildren<ResultStar>()
-            .Select(s => Field<Image>(s, "starImage").color == Field<Color>(s, "activeColor")));
+            .Select(s => AppHost.Field<Image>(s, "starImage").color == AppHost.Field<Color>(s, "activeColor")));
         Assert.Equal(currency + 10, economy.CurrencyAmount);
 
         AppHost.Click(window.GetComponentInChildren<ResultRestartButton>());
@@ -148,7 +129,7 @@ public class ProgressionTests
         TApi.GameplayWon(3, 3);
         Simulation.Advance(1f);
         window = Find<ResultWindow>();
-        Assert.Equal("+5", Field<Text>(Field<ResultCurrency>(window, "resultCurrency"), "amountText").text);
+        Assert.Equal("+5", AppHost.Field<Text>(AppHost.Field<ResultCurrency>(window, "resultCurrency"), "amountText").text);
         Simulation.Advance(3f);
         Assert.Equal(currency + 15, economy.CurrencyAmount);
         Assert.Equal(3, packs.NumCollectedStars(0, 1));
@@ -169,14 +150,14 @@ public class ProgressionTests
                 Child(Child(v.transform).AddComponent<GameplayStar>().transform).AddComponent<Image>();
         });
         var label = AppHost.Make<LevelNumberView>();
-        Load(0, 3);
+        AppHost.Load(0, 3);
         Assert.Equal("1-4", label.GetComponent<Text>().text);
         var slots = stars.GetComponentsInChildren<GameplayStar>(true);
         Assert.Equal(3, slots.Count(s => s.gameObject.activeSelf));
 
         TApi.StarsChanged(2, 3);
         Simulation.Advance(1f);
-        Assert.Equal(new[] { true, true, false, false }, slots.Select(s => Field<bool>(s, "isActive")));
+        Assert.Equal(new[] { true, true, false, false }, slots.Select(s => AppHost.Field<bool>(s, "isActive")));
     }
 
     [Fact]
@@ -190,8 +171,8 @@ public class ProgressionTests
             AppHost.Set(b, "activeGO", Child(b.transform));
             AppHost.Set(b, "ctaTarget", Child(b.transform).AddComponent<Image>());
         });
-        var glow = Field<Image>(button, "ctaTarget");
-        Load(0, 1);
+        var glow = AppHost.Field<Image>(button, "ctaTarget");
+        AppHost.Load(0, 1);
         var economy = AppHost.Get<EconomyModel>();
         economy.AddCurrency(30 - economy.CurrencyAmount);
         int on = 0, off = 0;
@@ -202,18 +183,18 @@ public class ProgressionTests
         {
             AppHost.Click(button);
             Assert.Equal((1, 0, 10), (on, off, economy.CurrencyAmount));
-            Assert.True(Field<GameObject>(button, "activeGO").activeSelf);
+            Assert.True(AppHost.Field<GameObject>(button, "activeGO").activeSelf);
             AppHost.Click(button);
             AppHost.Click(button);
             Assert.Equal((2, 1, 10), (on, off, economy.CurrencyAmount));
-            Assert.False(Field<GameObject>(button, "hintPriceGO").activeSelf);
+            Assert.False(AppHost.Field<GameObject>(button, "hintPriceGO").activeSelf);
             AppHost.Get<RestartGameplaySignal>().Dispatch();
             Simulation.Advance(1f);
             Assert.Equal((3, 1), (on, off));
 
-            Load(0, 2);
+            AppHost.Load(0, 2);
             Assert.Equal((3, 2), (on, off));
-            Assert.Equal("40", Field<Text>(button, "hintPrice").text);
+            Assert.Equal("40", AppHost.Field<Text>(button, "hintPrice").text);
             AppHost.Click(button);
             Assert.NotNull(Find<NoCurrencyWindow>());
             Assert.Equal((3, 2, 10), (on, off, economy.CurrencyAmount));
@@ -246,7 +227,7 @@ public class ProgressionTests
             AppHost.Click(toggles[shown]);
             Assert.Equal((TabType)shown, AppHost.Get<TabModel>().currentTab);
             Assert.Equal(new[] { 0, 1, 2 }.Select(i => i == shown), tabs.Select(t => t.GetComponent<Canvas>().enabled));
-            Assert.Equal(new[] { 0, 1, 2 }.Select(i => i == shown), toggles.Select(t => Field<bool>(t, "isActive")));
+            Assert.Equal(new[] { 0, 1, 2 }.Select(i => i == shown), toggles.Select(t => AppHost.Field<bool>(t, "isActive")));
             Assert.Equal(shown == 0 ? 1000f : 0f, topBar.GetComponent<RectTransform>().anchoredPosition.y);
         }
     }
@@ -261,7 +242,7 @@ public class ProgressionTests
 
         AppHost.Click(toggle);
         Assert.Equal(TabType.LevelPacks, AppHost.Get<TabModel>().currentTab);
-        Assert.Equal("Current", Field<Text>(Find<LevelPackLockedWindow>(), "title").text);
+        Assert.Equal("Current", AppHost.Field<Text>(Find<LevelPackLockedWindow>(), "title").text);
     }
 
     [Fact]
@@ -294,16 +275,16 @@ public class ProgressionTests
         AppHost.Get<ShowTabSignal>().Dispatch(TabType.LevelPacks);
         Simulation.Advance(1f);
         var info = PackButton(0).GetComponent<LevelPackInfoView>();
-        Assert.Equal("5/5", Field<Text>(Field<PrineRex.Utils.UI.IntCounter>(info, "levelsCounter"), "text").text);
-        Assert.Equal("14/15", Field<Text>(Field<PrineRex.Utils.UI.IntCounter>(Field<LevelPackStars>(info, "stars"), "counter"), "text").text);
-        Assert.Equal(LevelPackMedalType.Silver, Field<LevelPackMedalType>(Field<LevelPackMedal>(info, "medal"), "currentType"));
+        Assert.Equal("5/5", AppHost.Field<Text>(AppHost.Field<PrineRex.Utils.UI.IntCounter>(info, "levelsCounter"), "text").text);
+        Assert.Equal("14/15", AppHost.Field<Text>(AppHost.Field<PrineRex.Utils.UI.IntCounter>(AppHost.Field<LevelPackStars>(info, "stars"), "counter"), "text").text);
+        Assert.Equal(LevelPackMedalType.Silver, AppHost.Field<LevelPackMedalType>(AppHost.Field<LevelPackMedal>(info, "medal"), "currentType"));
 
         AppHost.Click(PackButton(0));
         var pack = Find<LevelPackView>();
-        Assert.Equal("Spark", Field<Text>(pack.LevelPackInfo, "title").text);
+        Assert.Equal("Spark", AppHost.Field<Text>(pack.LevelPackInfo, "title").text);
         var buttons = pack.LevelButtons;
         Assert.Equal(new[] { "111", "111", "111", "111", "110" }, buttons.Select(b => b.GetComponentInChildren<LevelButtonStars>().GetComponent<Image>().sprite.name));
-        Assert.All(buttons, b => Assert.False(Field<GameObject>(b, "lockGO").activeSelf));
+        Assert.All(buttons, b => Assert.False(AppHost.Field<GameObject>(b, "lockGO").activeSelf));
 
         AppHost.Click(buttons[2]);
         Assert.True(L(0, 2) == TApi.currentLevel);
@@ -312,7 +293,7 @@ public class ProgressionTests
 
         AppHost.Get<ShowTabSignal>().Dispatch(TabType.LevelPacks);
         AppHost.Click(PackButton(2));
-        Assert.Equal("Circuit", Field<Text>(Find<LevelPackLockedWindow>(), "title").text);
+        Assert.Equal("Circuit", AppHost.Field<Text>(Find<LevelPackLockedWindow>(), "title").text);
     }
 
     [Fact]
@@ -321,7 +302,7 @@ public class ProgressionTests
         BootAt(CompletePack0);
         var economy = AppHost.Get<EconomyModel>();
         economy.AddCurrency(299);
-        Assert.Equal("300", Field<Text>(Find<LevelPackLockedWindow>(), "price").text);
+        Assert.Equal("300", AppHost.Field<Text>(Find<LevelPackLockedWindow>(), "price").text);
         var unlock = Find<LevelPackLockedWindow>().GetComponentInChildren<UnlockLevelPackCurrencyButton>();
         AppHost.Click(unlock);
         Assert.NotNull(Find<NoCurrencyWindow>());
@@ -365,7 +346,7 @@ public class ProgressionTests
         AppHost.Click(Find<ResultWindow>().GetComponentInChildren<ResultContinueButton>());
         Assert.Equal(TabType.LevelPacks, AppHost.Get<TabModel>().currentTab);
         var reward = Find<LevelPackRewardWindow>();
-        Assert.Equal("+100", Field<Text>(reward, "reward").text);
+        Assert.Equal("+100", AppHost.Field<Text>(reward, "reward").text);
         int currency = economy.CurrencyAmount;
 
         AppHost.Click(reward.GetComponentInChildren<ClaimLevelPackRewardButton>());
@@ -373,7 +354,7 @@ public class ProgressionTests
         Assert.Equal(currency + 100, economy.CurrencyAmount);
         Assert.True(AppHost.Get<LevelPacksModel>().IsRewardClaimed(0));
         Assert.Null(Find<LevelPackRewardWindow>());
-        Assert.Equal("Current", Field<Text>(Find<LevelPackLockedWindow>(), "title").text);
+        Assert.Equal("Current", AppHost.Field<Text>(Find<LevelPackLockedWindow>(), "title").text);
     }
 
     [Fact]
@@ -387,13 +368,13 @@ public class ProgressionTests
             packs.UnlockPack(1);
             packs.UnlockPack(2);
         });
-        Load(0, 4);
+        AppHost.Load(0, 4);
         AppHost.Get<ContinueGameplaySignal>().Dispatch();
         Simulation.Advance(1f);
         Assert.True(L(1, 0) == TApi.currentLevel);
         Assert.Null(Find<LevelPackRewardWindow>());
 
-        Load(2, 3);
+        AppHost.Load(2, 3);
         AppHost.Get<ContinueGameplaySignal>().Dispatch();
         Simulation.Advance(1f);
         Assert.Equal(TabType.LevelPacks, AppHost.Get<TabModel>().currentTab);

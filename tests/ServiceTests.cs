@@ -36,16 +36,6 @@ public class ServiceTests
         public AnalyticsEvent Last(string name) => events.LastOrDefault(e => e.eventName == name);
     }
 
-    // What a new process would start with, for the app's statics that outlive a boot here.
-    static void Boot(bool fresh = true, Action beforeStart = null)
-    {
-        TAInstallReferrer.InstallReferrerCallback = null;
-        typeof(BackManager).GetField("coroutine", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-        Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = null;
-        Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues.Clear();
-        AppHost.Boot(fresh, beforeStart);
-    }
-
     static Recorder Record()
     {
         var recorder = new Recorder();
@@ -61,12 +51,6 @@ public class ServiceTests
         try { action(); }
         finally { Console.SetOut(console); }
         return output.ToString();
-    }
-
-    static void Load(int pack, int level)
-    {
-        AppHost.Get<LoadGameplaySignal>().Dispatch(new Tuple(pack, level));
-        Simulation.Advance(1f);
     }
 
     static void Complete(int count)
@@ -99,11 +83,11 @@ public class ServiceTests
     [Fact]
     public void AfterALevelCrossPromoThenRaterThenAnInterstitialAreTried()
     {
-        Boot();
+        AppHost.Boot();
         var shown = AdsShown();
         Complete(8);
-        Load(0, 1);
-        Load(0, 2);
+        AppHost.Load(0, 1);
+        AppHost.Load(0, 2);
         Simulation.Advance(90f, 0.5f);
 
         Assert.Equal("CrossPromoWindow", TryAd(AdPlacement.Level));
@@ -116,11 +100,11 @@ public class ServiceTests
     [Fact]
     public void LevelInterstitialWaitsForFirstLevelsTimeAndPacingAndNeverShowsWithNoAdsOrOnAnUnclaimedPackEnd()
     {
-        Boot();
+        AppHost.Boot();
         var shown = AdsShown();
         TryAd(AdPlacement.Level);
-        Load(0, 1);
-        Load(0, 2);
+        AppHost.Load(0, 1);
+        AppHost.Load(0, 2);
         TryAd(AdPlacement.Level);
         Assert.Empty(shown);
 
@@ -128,13 +112,13 @@ public class ServiceTests
         TryAd(AdPlacement.Level);
         Assert.Single(shown);
 
-        Load(0, 3);
-        Load(0, 1);
+        AppHost.Load(0, 3);
+        AppHost.Load(0, 1);
         TryAd(AdPlacement.Level);
         Assert.Single(shown);
         Simulation.Advance(45f, 0.5f);
-        Load(0, 2);
-        Load(0, 4);
+        AppHost.Load(0, 2);
+        AppHost.Load(0, 4);
         TryAd(AdPlacement.Level);
         Assert.Single(shown);
         AppHost.Get<LevelPacksModel>().SetRewardClaimed(0);
@@ -143,8 +127,8 @@ public class ServiceTests
 
         AppHost.Get<NoAdsModel>().SetNoAds();
         Simulation.Advance(45f, 0.5f);
-        Load(0, 1);
-        Load(0, 2);
+        AppHost.Load(0, 1);
+        AppHost.Load(0, 2);
         TryAd(AdPlacement.Level);
         Assert.Equal(2, shown.Count);
     }
@@ -152,11 +136,11 @@ public class ServiceTests
     [Fact]
     public void RegainingFocusTriesTheCrossPromoThenAnInterstitial()
     {
-        Boot();
+        AppHost.Boot();
         var shown = AdsShown();
         Complete(8);
-        Load(0, 1);
-        Load(0, 2);
+        AppHost.Load(0, 1);
+        AppHost.Load(0, 2);
         Simulation.Advance(90f, 0.5f);
 
         Simulation.SetFocus(false);
@@ -177,7 +161,7 @@ public class ServiceTests
     [Fact]
     public void LoadingALevelShowsTheBannerWhereAllowedAndTheLayoutMakesRoomForIt()
     {
-        Boot();
+        AppHost.Boot();
         var canvas = new GameObject("Canvas").AddComponent<RectTransform>();
         var layout = AppHost.Make<LayoutContainerView>(v =>
         {
@@ -185,18 +169,18 @@ public class ServiceTests
             AppHost.Set(v, "mainCanvasRectTransform", canvas);
             AppHost.Set(v, "dpBannerHeight", 50f);
         });
-        Load(0, 1);
+        AppHost.Load(0, 1);
         Assert.False(AppHost.Get<IAdsModel>().IsBannerShown);
         Assert.True(layout.IsFullScreen);
 
         Simulation.Advance(90f, 0.5f);
-        Load(0, 2);
+        AppHost.Load(0, 2);
         Assert.True(AppHost.Get<IAdsModel>().IsBannerShown);
         Assert.False(layout.IsFullScreen);
         Assert.Equal(-50f * Screen.dpi / 160f, layout.GetComponent<RectTransform>().offsetMax.y, 3);
 
         AppHost.Get<NoAdsModel>().SetNoAds();
-        Load(0, 3);
+        AppHost.Load(0, 3);
         Assert.False(AppHost.Get<IAdsModel>().IsBannerShown);
         Assert.True(layout.IsFullScreen);
         Assert.Equal(0f, layout.GetComponent<RectTransform>().offsetMax.y, 3);
@@ -205,7 +189,7 @@ public class ServiceTests
     [Fact]
     public void MusicIsMutedWhileAnAdPlaysAndRestoredAfter()
     {
-        Boot();
+        AppHost.Boot();
         var audio = AppHost.Get<AudioSettingsModel>();
         Assert.Equal("SnapshotSfxAndMusic", AudioMixerSnapshot.Current.name);
 
@@ -219,7 +203,7 @@ public class ServiceTests
     [Fact]
     public void EventsReachEveryServiceButThoseExcludedAndUnityEventsCarryTheKeptUserProperties()
     {
-        Boot();
+        AppHost.Boot();
         var recorder = Record();
         var settingsButton = AppHost.Make<SettingsButton>();
 
@@ -236,7 +220,7 @@ public class ServiceTests
         Assert.Contains("[FirebaseAnalytics] SettingsWindowShow {tab=LevelPacks}", log);
         Assert.Contains("[UnityAnalytics] SettingsWindowShow {tab=LevelPacks}", log);
 
-        Load(0, 1);
+        AppHost.Load(0, 1);
         PrineRex.Api.TApi.GameplayWon(3, 3, 0f);
         AppHost.Get<TryShowAdSignal>().Dispatch(AdPlacement.Currency);
         AppHost.Get<PrineRex.Spin.ShowSpinWindowSignal>().Dispatch(true);
@@ -249,7 +233,7 @@ public class ServiceTests
 
         Simulation.Advance(10f);
         Assert.Equal("other", recorder.properties["UA_Source"]);
-        log = Capture(() => Boot(fresh: false));
+        log = Capture(() => AppHost.Boot(freshSave: false));
         Assert.Contains("[UnityAnalytics] AppStart {firebaseDependencies=True, UA_Source=other}", log);
         Assert.Contains("[FirebaseAnalytics] AppStart {firebaseDependencies=True}", log);
     }
@@ -257,7 +241,7 @@ public class ServiceTests
     [Fact]
     public void ARemoteConfigTakesItsRemoteJsonAndAPassEndsWithConfigChanged()
     {
-        Boot();
+        AppHost.Boot();
         var ads = AppHost.Get<AdsConfig>();
         var appodeal = AppHost.Get<AppodealConfig>();
         Assert.Equal(2, ads.levelsBetweenAds);
@@ -280,7 +264,7 @@ public class ServiceTests
     [Fact]
     public void SettingsButtonOpensTheWindowWhoseTogglesSwitchSaveAndSetTheMixer()
     {
-        Boot();
+        AppHost.Boot();
         AppHost.Click(AppHost.Make<SettingsButton>());
         var window = Object.FindObjectOfType<PrineRex.Settings.SettingsWindow>();
         Assert.NotNull(window);
@@ -294,7 +278,7 @@ public class ServiceTests
         AppHost.Click(window.GetComponentInChildren<PrineRex.Settings.MusicToggle>());
         Assert.Equal("SnapshotMusicOnly", AudioMixerSnapshot.Current.name);
 
-        Boot(fresh: false);
+        AppHost.Boot(freshSave: false);
         audio = AppHost.Get<AudioSettingsModel>();
         Assert.True(audio.MusicEnabled);
         Assert.False(audio.SfxEnabled);
@@ -304,7 +288,7 @@ public class ServiceTests
     [Fact]
     public void ButtonClicksPlayTheirSoundFromThePooledAudioSources()
     {
-        Boot();
+        AppHost.Boot();
         var button = AppHost.Make<SettingsButton>();
         var factory = AppHost.Get<AudioSourceFactory>();
         AudioSource Click()
@@ -323,7 +307,7 @@ public class ServiceTests
     [Fact]
     public void BackKeyClicksTheFrontmostEnabledHandlerAndTheQuitWindowQuits()
     {
-        Boot();
+        AppHost.Boot();
         BackHandler Handled(TapButton button)
         {
             button.gameObject.AddComponent<CanvasRenderer>();
@@ -350,7 +334,7 @@ public class ServiceTests
     [Fact]
     public void RaterOpensAfterItsLevelsOnceADayFewerThanItsTriesAndRatingOpensTheStoreForGood()
     {
-        Boot();
+        AppHost.Boot();
         var recorder = Record();
         Complete(7);
         Assert.Equal("CrossPromoWindow", TryAd(AdPlacement.Level));
@@ -380,7 +364,7 @@ public class ServiceTests
     [Fact]
     public void CrossPromoInterstitialOpensOnceADayAfterItsLevelsAndItsGameOpensOnAClick()
     {
-        Boot();
+        AppHost.Boot();
         var recorder = Record();
         Complete(4);
         Assert.Null(TryAd(AdPlacement.Focus));
@@ -398,7 +382,7 @@ public class ServiceTests
         Simulation.Advance(1f);
         Assert.Null(TryAd(AdPlacement.Focus));
 
-        Boot(fresh: false);
+        AppHost.Boot(freshSave: false);
         Assert.Null(TryAd(AdPlacement.Focus));
         Assert.Equal("WordHarbor", Placement(CrossPromoPlacement.Banner).Data.gameName);
     }
@@ -415,11 +399,11 @@ public class ServiceTests
     [Fact]
     public void PlacementButtonsShowAGamePickedByWeightOrTheSameForAllPerTheMode()
     {
-        Boot();
+        AppHost.Boot();
         var games = Enumerable.Range(0, 6).Select(i => Placement(CrossPromoPlacement.Banner).Data.gameName);
         Assert.Single(games.Distinct());
 
-        Boot(beforeStart: () => Resources.Load<CrossPromoConfig>("Configs/CrossPromoConfig").randomMode = CrossPromoRandomMode.RandomPerPlacement);
+        AppHost.Boot(beforeStart: () => Resources.Load<CrossPromoConfig>("Configs/CrossPromoConfig").randomMode = CrossPromoRandomMode.RandomPerPlacement);
         var picks = Enumerable.Range(0, 300).Select(i => Placement(CrossPromoPlacement.Banner).Data.gameName).ToList();
         Assert.InRange(picks.Count(g => g == "BlockGarden"), 170, 230);
 
@@ -437,7 +421,7 @@ public class ServiceTests
         {
             string log = Capture(() =>
             {
-                Boot(beforeStart: () => Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = link);
+                AppHost.Boot(beforeStart: () => Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = link);
                 act();
             });
             string source = PlayerPrefs.GetString("InstallSource.InstallSource", "");
@@ -453,7 +437,7 @@ public class ServiceTests
 
         string again = Capture(() =>
         {
-            Boot(fresh: false, () => Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = "https://example.com/open?origin=ad42");
+            AppHost.Boot(freshSave: false, () => Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = "https://example.com/open?origin=ad42");
             Simulation.Advance(10f);
         });
         Assert.Equal("other", PlayerPrefs.GetString("InstallSource.InstallSource", ""));
@@ -464,7 +448,7 @@ public class ServiceTests
     [Fact]
     public void NotificationsStartWithTheAppAndAClickReachesItsSignalAndAnalytics()
     {
-        string log = Capture(() => Boot());
+        string log = Capture(() => AppHost.Boot());
         Assert.Contains("[UTNotifications] initialized", log);
         var recorder = Record();
         var clicks = new List<int>();
@@ -478,7 +462,7 @@ public class ServiceTests
     [Fact]
     public void MigrateOldSaveTurnsTheOldEconomySaveIntoSkinsCurrencyAndPacksAndDeletesIt()
     {
-        Boot(beforeStart: () =>
+        AppHost.Boot(beforeStart: () =>
         {
             PlayerPrefs.SetString("Economy.Save", "{\"hints\":4,\"skinItems\":[\"com.rendatix.connect.skin1\",\"com.old.skin4\"],\"activeSkin\":\"com.rendatix.connect.skin3\"}");
             PlayerPrefs.SetString("LevelPacks.Save", "{\"packs\":[{\"levels\":[{\"completed\":true}]},{\"levels\":[{\"completed\":true}]},{}]}");
@@ -498,7 +482,7 @@ public class ServiceTests
     [Fact]
     public void LocalizationIsReadFromTheTable()
     {
-        Boot();
+        AppHost.Boot();
         Assert.Equal("Themes", PrineRex.Api.TApi.GetLocalization("skins_category_themes"));
         Assert.Equal("no_such_key", PrineRex.Api.TApi.GetLocalization("no_such_key"));
         var text = new GameObject("Text").AddComponent<UnityEngine.UI.Text>();
@@ -528,9 +512,9 @@ public class ServiceTests
             }
             return offered;
         }
-        Boot();
+        AppHost.Boot();
         Assert.Equal(0, Offered());
-        Load(0, 1);
+        AppHost.Load(0, 1);
         Assert.InRange(Offered(), 1, 19);
     }
 }
