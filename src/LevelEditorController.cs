@@ -199,7 +199,9 @@ public class LevelEditorController : ProtectedSingleton<LevelEditorController>
         currentLoadedLevel.id = levelID;
 
         string path = LEVEL_DIR + levelName + ".asset";
+#if UNITY_EDITOR
         UnityEditor.AssetDatabase.CreateAsset(currentLoadedLevel, path);
+#endif
     }
 
     public void Load()

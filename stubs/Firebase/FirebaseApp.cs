@@ -1,7 +1,7 @@
 // Stand-in for the Firebase app core: reports its dependencies present on this host.
 namespace Firebase
 {
-    public enum DependencyStatus { Available, UnavailableMissing, UnavailableOther }
+    public enum DependencyStatus { Available }
 
     public sealed class FirebaseApp
     {

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace Firebase.RemoteConfig
 {
-    public enum ValueSource { StaticValue, RemoteValue, DefaultValue }
+    public enum ValueSource { StaticValue, RemoteValue }
 
     public class ConfigSettings
     {

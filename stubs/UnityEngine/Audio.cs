@@ -9,7 +9,6 @@ namespace UnityEngine
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
         public float volume { get; set; } = 1;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
         public void PlayDelayed(float delay) => Play();

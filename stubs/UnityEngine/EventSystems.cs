@@ -26,20 +26,12 @@ namespace UnityEngine.EventSystems
 
     public struct RaycastResult
     {
-        public GameObject gameObject;
     }
 
     public abstract class BaseRaycaster : UIBehaviour
     {
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
     }
-
-    public class PhysicsRaycaster : BaseRaycaster
-    {
-        public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
-    }
-
-    public class Physics2DRaycaster : PhysicsRaycaster { }
 
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -58,7 +57,6 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static int frameCount { get; private set; }
@@ -69,13 +67,12 @@ namespace UnityEngine
             deltaTime = dt;
             time += dt;
             timeSinceLevelLoad += dt;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
         }
 
         internal static void Clear()
         {
-            time = deltaTime = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0;
+            time = deltaTime = realtimeSinceStartup = timeSinceLevelLoad = 0;
             frameCount = 0;
         }
     }
@@ -185,8 +182,6 @@ namespace UnityEngine
             foreach (var c in list) if (c.mb == (object)mb && (name == null || c.name == name)) c.cancelled = true;
             list.RemoveAll(c => c.cancelled);
         }
-
-        internal static bool Has(MonoBehaviour mb, string name) => list.Any(c => !c.cancelled && c.mb == (object)mb && (name == null || c.name == name));
 
         internal static void Run()
         {

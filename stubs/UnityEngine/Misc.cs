@@ -1,23 +1,16 @@
 // Stand-in for the Unity engine's small services: Debug (console), Application, Random (seeded xorshift), attributes, events and art placeholders.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
     public static class Debug
     {
         public static bool isDebugBuild => true;
         static void Write(string prefix, object message) => Console.WriteLine(prefix + message);
         public static void Log(object message) => Write("", message);
-        public static void Log(object message, Object context) => Write("", message);
         public static void LogWarning(object message) => Write("Warning: ", message);
-        public static void LogWarning(object message, Object context) => Write("Warning: ", message);
         public static void LogError(object message) => Write("Error: ", message);
-        public static void LogError(object message, Object context) => Write("Error: ", message);
         public static void LogException(Exception exception) => Write("Exception: ", exception);
-        public static void LogException(Exception exception, Object context) => Write("Exception: ", exception);
         public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
         public static void LogWarningFormat(string format, params object[] args) => Write("Warning: ", string.Format(format, args));
         public static void LogErrorFormat(string format, params object[] args) => Write("Error: ", string.Format(format, args));
@@ -27,8 +20,6 @@ namespace UnityEngine
     {
         public static int targetFrameRate { get; set; } = -1;
         public static string identifier => "com.prinerex.game";
-        public static bool isEditor => false;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static void OpenURL(string url) => Console.WriteLine("Application.OpenURL: " + url);
         public static void Quit() => Console.WriteLine("Application.Quit");
     }
@@ -66,7 +57,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
     public class PropertyAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
@@ -74,14 +64,6 @@ namespace UnityEngine
     {
         public readonly float height;
         public SpaceAttribute() { height = 8; }
-        public SpaceAttribute(float height) { this.height = height; }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class HeaderAttribute : PropertyAttribute
-    {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -98,43 +80,24 @@ namespace UnityEngine
         public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TextAreaAttribute : PropertyAttribute
-    {
-        public TextAreaAttribute() { }
-        public TextAreaAttribute(int minLines, int maxLines) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class MultilineAttribute : PropertyAttribute
-    {
-        public MultilineAttribute() { }
-        public MultilineAttribute(int lines) { }
-    }
-
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class CreateAssetMenuAttribute : Attribute
     {
         public string menuName { get; set; }
         public string fileName { get; set; }
-        public int order { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0, m_Type1;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
         public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; set; }
-        public Rect rect { get; set; }
-        public Vector2 pivot { get; set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, pivot = pivot };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
     }
 
     public class Texture : Object
@@ -153,8 +116,6 @@ namespace UnityEngine
     {
         public float length { get; set; }
     }
-
-    public class Font : Object { }
 }
 
 namespace UnityEngine.Events
@@ -163,15 +124,6 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-
-    [Serializable]
-    public class UnityEvent
-    {
-        readonly List<UnityAction> calls = new List<UnityAction>();
-        public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-        public void Invoke() { foreach (var c in calls.ToArray()) c(); }
-    }
 }
 
 namespace UnityEngine.Serialization

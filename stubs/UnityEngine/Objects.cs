@@ -27,10 +27,8 @@ namespace UnityEngine
         static bool IsNull(Object o) => (object)o == null || o.destroyed;
         public static bool operator ==(Object a, Object b) { bool an = IsNull(a), bn = IsNull(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !IsNull(o);
 
         public static void Destroy(Object obj) => Runtime.Destroy(obj);
-        public static void DestroyImmediate(Object obj) => Runtime.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.go;
@@ -39,7 +37,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Instantiate(original, parent, worldPositionStays);
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => Runtime.Find(typeof(T), false).Cast<T>().ToArray();
     }
@@ -49,7 +46,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true, isAsset, keep;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             objName = name;
@@ -74,7 +70,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; private set; }
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => !destroyed && active && (transform.parentT == null || transform.parentT.go.activeInHierarchy);
 
@@ -119,9 +114,7 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
@@ -143,10 +136,6 @@ namespace UnityEngine
         public void StopAllCoroutines() => Coroutines.Stop(this, null);
 
         public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time);
-        public void CancelInvoke() => Invokes.Cancel(this, null);
-        public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
-        public bool IsInvoking() => Invokes.Has(this, null);
-        public bool IsInvoking(string methodName) => Invokes.Has(this, methodName);
     }
 
     public class ScriptableObject : Object
@@ -206,7 +195,7 @@ namespace UnityEngine
                 return go.transform;
             }
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                foreach (var t in new[] { r.m_Type0, r.m_Type1 })
                     if (t != null && !t.IsAbstract && go.GetComponent(t) == null) AddComponent(go, t);
             var c = (Component)New(type);
             c.go = go;

@@ -36,9 +36,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public void SetTexture(string name, Texture value) => values[name] = value;
-        public void SetColor(string name, Color value) => values[name] = value;
-        public void SetFloat(string name, float value) => values[name] = value;
-        public float GetFloat(string name) => values.TryGetValue(name, out var v) ? (float)v : 0;
         public void SetTextureScale(string name, Vector2 value) => values[name + "_Scale"] = value;
         public void SetTextureOffset(string name, Vector2 value) => values[name + "_Offset"] = value;
     }

@@ -26,12 +26,10 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
         public static Object Load(string path, Type systemTypeInstance) => Cast(LoadAsset(path), systemTypeInstance);
 
         public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             var dir = Path.Combine(Root, path);
@@ -39,8 +37,6 @@ namespace UnityEngine
             return Directory.EnumerateFiles(dir, "*.json", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
                 .Select(f => Cast(LoadAsset(Path.GetRelativePath(Root, f)[..^5]), systemTypeInstance)).Where(o => o != null).ToArray();
         }
-
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
 
         static Object Cast(Object asset, Type type)
         {

@@ -1,11 +1,8 @@
 // Stand-in for the Unity engine's SceneManager: a load drops the scene's objects, keeps DontDestroyOnLoad ones, and starts an empty scene.
 using System.Collections.Generic;
-using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         public string name { get; internal set; }
@@ -15,8 +12,6 @@ namespace UnityEngine.SceneManagement
     {
         static Scene active = new Scene { name = "" };
         static readonly List<(string name, AsyncOperation op, int frame)> queued = new List<(string, AsyncOperation, int)>();
-
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene() => active;
 
@@ -51,7 +46,6 @@ namespace UnityEngine.SceneManagement
                 if (!go.destroyed && go.transform.parentT == null && !go.keep) Runtime.DestroyNow(go);
             active = new Scene { name = sceneName };
             Time.timeSinceLevelLoad = 0;
-            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
 
         internal static void Clear()

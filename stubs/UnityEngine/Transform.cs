@@ -27,7 +27,6 @@ namespace UnityEngine
         public Vector3 TransformPoint(Vector3 p) { var v = lp + lr * Vector3.Scale(ls, p); return parentT == null ? v : parentT.TransformPoint(v); }
         public Vector3 InverseTransformPoint(Vector3 p) { var v = parentT == null ? p : parentT.InverseTransformPoint(p); return Div(Quaternion.Inverse(lr) * (v - lp), ls); }
 
-        public Transform parent { get => parentT; set => SetParent(value, true); }
         public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
@@ -58,8 +57,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         public Transform Find(string n)
         {
@@ -111,17 +108,6 @@ namespace UnityEngine
         {
             get => (Vector2)localPosition - AnchorRef;
             set { var r = AnchorRef; localPosition = new Vector3(value.x + r.x, value.y + r.y, localPosition.z); }
-        }
-
-        public Vector2 offsetMin
-        {
-            get => anchoredPosition - Vector2.Scale(sizeDelta, pivot);
-            set
-            {
-                var change = value - offsetMin;
-                sizeDelta -= change;
-                anchoredPosition += Vector2.Scale(change, Vector2.one - pivot);
-            }
         }
 
         public Vector2 offsetMax

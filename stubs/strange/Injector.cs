@@ -18,7 +18,6 @@ namespace strange.extensions.injector.api
         IInjectionBinding Bind<T>();
         IInjectionBinding Bind(Type type);
         T GetInstance<T>();
-        object GetInstance(Type type);
         object Inject(object target);
     }
 }

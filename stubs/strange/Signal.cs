@@ -115,30 +115,4 @@ namespace strange.extensions.signal.impl
             DispatchToBase(a, b);
         }
     }
-
-    public class Signal<T, U, V> : BaseSignal
-    {
-        private readonly List<Action<T, U, V>> listeners = new List<Action<T, U, V>>();
-
-        public override Type[] GetTypes()
-        {
-            return new[] { typeof(T), typeof(U), typeof(V) };
-        }
-
-        public void AddListener(Action<T, U, V> listener)
-        {
-            AddUnique(listeners, listener);
-        }
-
-        public void RemoveListener(Action<T, U, V> listener)
-        {
-            listeners.Remove(listener);
-        }
-
-        public void Dispatch(T a, U b, V c)
-        {
-            Call(listeners, l => l(a, b, c));
-            DispatchToBase(a, b, c);
-        }
-    }
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace PrineRex.CrossPromo
 {
     /// <summary>
-    /// Reads each picture (a file:// url, or a path under the Resources folder) once and hands out the
-    /// cached sprite.
+    /// Reads each picture (a file:// url, or a path under the Resources folder) once, and hands on the
+    /// sprite made for it, cached by url.
     /// </summary>
     public static class ImageCache
     {

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine.Events;
 
 namespace PrineRex.LocalNotifications
@@ -7,7 +6,5 @@ namespace PrineRex.LocalNotifications
     {
         UnityAction<int> NotificationClicked { get; set; }
         void Initialize();
-        void ClearNotifications();
-        void ScheduleNotifications(List<LocalNotificationData> notifications);
     }
 }

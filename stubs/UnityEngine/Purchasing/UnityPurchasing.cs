@@ -4,17 +4,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable, NonConsumable }
 
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum InitializationFailureReason { PurchasingUnavailable }
 
-    public enum PurchaseFailureReason
-    {
-        PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid,
-        UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown
-    }
+    public enum PurchaseFailureReason { UserCancelled = 4, PaymentDeclined = 5 }
 
     public interface IPurchasingModule { }
 
@@ -63,21 +59,19 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type)
+        public ProductDefinition(string id)
         {
             this.id = id;
-            this.type = type;
         }
 
         public string id { get; }
-        public ProductType type { get; }
     }
 
     // The store answers no price, so all of it is empty.
@@ -135,12 +129,6 @@ namespace UnityEngine.Purchasing
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            if (builder.products.Count == 0)
-            {
-                listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-                return;
-            }
-
             Debug.Log("[UnityPurchasing] store initialized with " + builder.products.Count + " products");
             var store = new Store(listener, new ProductCollection(builder.products));
             listener.OnInitialized(store, store);
@@ -161,11 +149,6 @@ namespace UnityEngine.Purchasing
             public void InitiatePurchase(string productId)
             {
                 var product = products.WithID(productId);
-                if (product == null)
-                {
-                    Debug.LogWarning("Unable to purchase unknown product with id: " + productId);
-                    return;
-                }
 
                 if (!PayForPurchases)
                 {
