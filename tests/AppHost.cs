@@ -33,6 +33,7 @@ static class AppHost
         typeof(BackManager).GetField("coroutine", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = null;
         Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues.Clear();
+        Random.InitState(0);
         TApi.currentLevel = new Tuple<int, int>(-1, -1);
         TApi.currentSkin = new List<string> { "default" };
         PlayerPrefs.FilePath = SaveFile;

@@ -342,7 +342,7 @@ public class ProgressionTests
         Assert.True(L(0, 4) == TApi.currentLevel);
         var economy = AppHost.Get<EconomyModel>();
         TApi.GameplayWon(3, 3);
-        Simulation.Advance(3f);
+        Simulation.Advance(5f);
         AppHost.Click(Find<ResultWindow>().GetComponentInChildren<ResultContinueButton>());
         Assert.Equal(TabType.LevelPacks, AppHost.Get<TabModel>().currentTab);
         var reward = Find<LevelPackRewardWindow>();

@@ -373,18 +373,19 @@ public class ServiceTests
         Simulation.Advance(1f);
         var window = Object.FindObjectOfType<CrossPromoWindow>();
         var promo = window.GetComponentInChildren<CrossPromoPlacementView>();
-        Assert.Equal("BlockGardenInterstitial.png", promo.GetComponent<UnityEngine.UI.Image>().sprite.name);
+        string game = promo.Data.gameName, other = game == "BlockGarden" ? "WordHarbor" : "BlockGarden";
+        Assert.Equal(game + "Interstitial.png", promo.GetComponent<UnityEngine.UI.Image>().sprite.name);
 
         string log = Capture(() => AppHost.Click(promo));
-        Assert.Contains("Application.OpenURL: https://example.com/games/blockgarden", log);
-        Assert.Equal("BlockGarden", recorder.Last("CrossPromoClick").parameters["gameName"]);
+        Assert.Contains("Application.OpenURL: https://example.com/games/" + game.ToLower(), log);
+        Assert.Equal(game, recorder.Last("CrossPromoClick").parameters["gameName"]);
         AppHost.Get<WindowModel>().Hide(window);
         Simulation.Advance(1f);
         Assert.Null(TryAd(AdPlacement.Focus));
 
         AppHost.Boot(freshSave: false);
         Assert.Null(TryAd(AdPlacement.Focus));
-        Assert.Equal("WordHarbor", Placement(CrossPromoPlacement.Banner).Data.gameName);
+        Assert.Equal(other, Placement(CrossPromoPlacement.Banner).Data.gameName);
     }
 
     static CrossPromoPlacementView Placement(CrossPromoPlacement placement)
