@@ -80,8 +80,8 @@ public class ServiceTests
         return window.GetType().Name;
     }
 
-    [Fact]
-    public void AfterALevelCrossPromoThenRaterThenAnInterstitialAreTried()
+    // Boots with enough levels completed and played, and time gone by, for every ad and offer to be allowed.
+    static List<AdPlacement> BootPastTheFirstAdsLevelsAndTime()
     {
         AppHost.Boot();
         var shown = AdsShown();
@@ -89,6 +89,13 @@ public class ServiceTests
         AppHost.Load(0, 1);
         AppHost.Load(0, 2);
         Simulation.Advance(90f, 0.5f);
+        return shown;
+    }
+
+    [Fact]
+    public void AfterALevelCrossPromoThenRaterThenAnInterstitialAreTried()
+    {
+        var shown = BootPastTheFirstAdsLevelsAndTime();
 
         Assert.Equal("CrossPromoWindow", TryAd(AdPlacement.Level));
         Assert.Equal("RaterWindow", TryAd(AdPlacement.Level));
@@ -136,12 +143,7 @@ public class ServiceTests
     [Fact]
     public void RegainingFocusTriesTheCrossPromoThenAnInterstitial()
     {
-        AppHost.Boot();
-        var shown = AdsShown();
-        Complete(8);
-        AppHost.Load(0, 1);
-        AppHost.Load(0, 2);
-        Simulation.Advance(90f, 0.5f);
+        var shown = BootPastTheFirstAdsLevelsAndTime();
 
         Simulation.SetFocus(false);
         Simulation.SetFocus(true);
