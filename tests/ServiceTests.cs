@@ -307,7 +307,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void BackKeyClicksTheFrontmostEnabledHandlerAndTheQuitWindowQuits()
+    public void BackKeyClicksTheFrontmostEnabledHandlerClosesTheWindowAndTheQuitWindowQuits()
     {
         AppHost.Boot();
         BackHandler Handled(TapButton button)
@@ -326,6 +326,9 @@ public class ServiceTests
         Assert.Null(Object.FindObjectOfType<PrineRex.Settings.SettingsWindow>());
         string log = Capture(() => AppHost.Click(window.GetComponentInChildren<PrineRex.QuitGame.CloseAppButton>()));
         Assert.Contains("Application.Quit", log);
+        Input.SimulateKeyDown(KeyCode.Escape);
+        Simulation.Advance(1f);
+        Assert.Null(Object.FindObjectOfType<PrineRex.QuitGame.QuitGameWindow>());
 
         quit.enabled = false;
         Input.SimulateKeyDown(KeyCode.Escape);
