@@ -241,7 +241,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void ARemoteConfigTakesItsRemoteJsonAndAPassEndsWithConfigChanged()
+    public void ARemoteConfigTakesItsRemoteJsonABrokenOneKeepsItsAssetAndAPassEndsWithConfigChanged()
     {
         AppHost.Boot();
         var ads = AppHost.Get<AdsConfig>();
@@ -254,8 +254,13 @@ public class ServiceTests
 
         Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues["AdsConfig"] = "{\"levelsBetweenAds\":5}";
         Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues["AppodealConfig"] = "{\"disabledNetworks\":[\"x\"]}";
-        Simulation.Advance(12f);
+        Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues["CrossPromoConfig"] = "{\"minLevelsCompleted\": 2";
+        Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues["RaterConfig"] = "{\"minLevelsCompleted\": 2}";
+        string log = Capture(() => Simulation.Advance(12f));
         Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues.Clear();
+        Assert.Contains("Warning: ", log);
+        Assert.Equal(5, AppHost.Get<PrineRex.CrossPromo.CrossPromoConfig>().minLevelsCompleted);
+        Assert.Equal(2, AppHost.Get<PrineRex.Rater.RaterConfig>().minLevelsCompleted);
         Assert.Equal(5, ads.levelsBetweenAds);
         Assert.Equal(90f, ads.timeBeforeFirstAd);
         Assert.Empty(appodeal.DisabledNetworks);
