@@ -20,7 +20,7 @@ public class StartTests
     }
 
     [Fact]
-    public void SaveOnALockedPackOpensThePackScreenWithItsLockedWindow()
+    public void SaveOnALockedPackOpensThePackScreenWithItsLockedWindowAndAFinishedGameReplaysItsLastLevel()
     {
         AppHost.Boot();
         var levelPacks = AppHost.Get<LevelPacksModel>();
@@ -34,5 +34,18 @@ public class StartTests
         Assert.False(AppHost.Get<LevelPacksModel>().IsPackUnlocked(1));
         Assert.NotNull(Object.FindObjectOfType<LevelPackLockedWindow>());
         Assert.NotEqual("Gameplay", SceneManager.GetActiveScene().name);
+
+        levelPacks = AppHost.Get<LevelPacksModel>();
+        int last = config.NumPacks - 1;
+        for (int pack = 1; pack <= last; pack++)
+        {
+            levelPacks.UnlockPack(pack);
+            for (int level = 0; level < config.GetPack(pack).NumLevels; level++)
+                levelPacks.SetLevelCompleted(pack, level, 3);
+        }
+        AppHost.Boot(freshSave: false);
+        Assert.True(new Tuple<int, int>(last, config.GetPack(last).NumLevels - 1) == PrineRex.Api.TApi.currentLevel);
+        Assert.Equal(TabType.Gameplay, AppHost.Get<TabModel>().currentTab);
+        Assert.Null(Object.FindObjectOfType<LevelPackLockedWindow>());
     }
 }

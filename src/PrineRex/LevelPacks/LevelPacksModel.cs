@@ -28,7 +28,7 @@ namespace PrineRex.LevelPacks {
 
         /// <summary>
         /// The first level not completed in an unlocked pack; failing that, the first one not
-        /// completed in a locked pack; null once every level is completed.
+        /// completed in a locked pack; the last level of the last pack once every level is completed.
         /// </summary>
         public Tuple<int, int> CurrentLevel() {
             Tuple<int, int> lockedLevel = null;
@@ -43,7 +43,8 @@ namespace PrineRex.LevelPacks {
                     }
                 }
             }
-            return lockedLevel;
+            int lastPack = levelPacksConfig.NumPacks - 1;
+            return lockedLevel ?? new Tuple<int, int>(lastPack, NumLevels(lastPack) - 1);
         }
 
         /// <summary>
@@ -59,11 +60,10 @@ namespace PrineRex.LevelPacks {
         }
 
         /// <summary>
-        /// The pack of the current level, or the last pack once every level is completed.
+        /// The pack of the current level.
         /// </summary>
         public int CurrentPack() {
-            Tuple<int, int> currentLevel = CurrentLevel();
-            return currentLevel != null ? currentLevel.first : levelPacksConfig.NumPacks - 1;
+            return CurrentLevel().first;
         }
 
         public Tuple<int, int> NextLevel(Tuple<int, int> level) {
