@@ -475,14 +475,14 @@ public class ServiceTests
     {
         AppHost.Boot(beforeStart: () =>
         {
-            PlayerPrefs.SetString("Economy.Save", "{\"hints\":4,\"skinItems\":[\"com.rendatix.connect.skin1\",\"com.old.skin4\"],\"activeSkin\":\"com.rendatix.connect.skin3\"}");
+            PlayerPrefs.SetString("Economy.Save", "{\"hints\":4,\"skinItems\":[\"com.old.skin6\",\"com.old.skin7\"],\"activeSkin\":\"com.old.skin7\"}");
             PlayerPrefs.SetString("LevelPacks.Save", "{\"packs\":[{\"levels\":[{\"completed\":true}]},{\"levels\":[{\"completed\":true}]},{}]}");
             new GameObject("MigrateOldSave").AddComponent<PrineRex.SaveCompatibility.MigrateOldSave>();
         });
 
         var skins = AppHost.Get<PrineRex.Skins.SkinsModel>();
-        Assert.True(skins.IsSkinUnlocked("skin6"));
-        Assert.True(skins.IsSkinUnlocked("skin4"));
+        var listed = AppHost.Get<PrineRex.Skins.SkinsConfig>().SkinCategories[0].SkinItems.Select(item => item.id).ToList();
+        Assert.All(new[] { "skin6", "skin7" }, id => Assert.True(skins.IsSkinUnlocked(id) && listed.Contains(id)));
         Assert.Equal("skin7", skins.GetActiveSkin(0));
         Assert.Equal(600, AppHost.Get<PrineRex.Economy.EconomyModel>().CurrencyAmount);
         Assert.True(AppHost.Get<LevelPacksModel>().IsPackUnlocked(1));

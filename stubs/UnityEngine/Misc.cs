@@ -19,7 +19,7 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate { get; set; } = -1;
-        public static string identifier => "com.prinerex.game";
+        public static string identifier => "com.example.tilepuzzle";
         public static void OpenURL(string url) => Console.WriteLine("Application.OpenURL: " + url);
         public static void Quit() => Console.WriteLine("Application.Quit");
     }
