@@ -95,6 +95,7 @@ public class GameSceneTests
         var found = new Dictionary<int, string>();
         UnityAction<LevelModel, int> generated = (level, seed) => found[seed] = Layout(level);
         LevelGeneratorWrapper.LevelGenerationComplete += generated;
+        string folder = "Baked-" + System.Guid.NewGuid().ToString("N");
         try
         {
             var packs = AppHost.Data<LevelPacksConfig>("GameScene/Packs");
@@ -102,6 +103,7 @@ public class GameSceneTests
             LevelConfig kept = pack.GetLevel(1);
             var baker = new GameObject("LevelBaker").AddComponent<LevelBaker>();
             baker.levelPacksConfig = packs;
+            baker.directory = "Assets/Resources/" + folder;
             baker.levelPackID = 1;
             baker.fillUpTo = 3;
             baker.enlargePackSize = true;
@@ -116,15 +118,21 @@ public class GameSceneTests
             foreach (int id in new[] { 0, 2, 3 })
             {
                 var baked = Assert.IsType<BakedLevelConfig>(pack.GetLevel(id));
+                var written = Resources.Load<BakedLevelConfig>(folder + "/" + (2 + id));
+                Assert.Equal(baked.stars, written.stars);
                 // Each level searches the seed block of its place among the levels of every pack (pack 0 holds 2).
                 Assert.Equal(2 + id, baked.seed / parameters.maxSeedPerLevel);
                 Assert.Equal(parameters.starCount, baked.stars);
-                LevelModel rebuilt = LevelGeneratorWrapper.GeneratePrebakedLevel(baked.seed, baked.parametersID);
+                LevelModel rebuilt = LevelGeneratorWrapper.GeneratePrebakedLevel(written.seed, written.parametersID);
                 Assert.NotNull(rebuilt);
                 Assert.Equal(found[baked.seed], Layout(rebuilt));
             }
         }
-        finally { LevelGeneratorWrapper.LevelGenerationComplete -= generated; }
+        finally
+        {
+            LevelGeneratorWrapper.LevelGenerationComplete -= generated;
+            Directory.Delete(Path.Combine(Resources.Root, folder), true);
+        }
     }
 
     static void Click(EditorTile cell, string part, PointerEventData.InputButton button = PointerEventData.InputButton.Left, int times = 1)

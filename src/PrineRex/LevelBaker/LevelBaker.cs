@@ -88,7 +88,8 @@ namespace PrineRex.LevelBaker
 		}
 
 		/// <summary>
-		/// Keeps the found seed as the level being baked, then asks for the next missing one.
+		/// Keeps the found seed as the level being baked, written as an asset named after its
+		/// global level index under directory, then asks for the next missing one.
 		/// </summary>
 		private void OnSeedFound(int parametersID, int seed, int starCount)
 		{
@@ -97,6 +98,9 @@ namespace PrineRex.LevelBaker
 			level.parametersID = parametersID;
 			level.stars = starCount;
 			levelPackData.SetLevel(levelID, level);
+#if UNITY_EDITOR
+			UnityEditor.AssetDatabase.CreateAsset(level, System.IO.Path.Combine(directory, realLevelID + ".asset"));
+#endif
 
 			levelID++;
 			BakeIncremently();
