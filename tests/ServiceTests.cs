@@ -384,7 +384,7 @@ public class ServiceTests
         var window = Object.FindObjectOfType<CrossPromoWindow>();
         var promo = window.GetComponentInChildren<CrossPromoPlacementView>();
         string game = promo.Data.gameName, other = game == "BlockGarden" ? "WordHarbor" : "BlockGarden";
-        Assert.Equal(game + "Interstitial.png", promo.GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Equal(new Vector2(9, 16), promo.GetComponent<UnityEngine.UI.Image>().sprite.rect.size);
 
         string log = Capture(() => AppHost.Click(promo));
         Assert.Contains("Application.OpenURL: https://example.com/games/" + game.ToLower(), log);

@@ -97,7 +97,8 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
+        public Rect rect { get; private set; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { rect = rect };
     }
 
     public class Texture : Object
@@ -110,6 +111,14 @@ namespace UnityEngine
     {
         internal Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        // Takes the size from a PNG header; no pixels are decoded, as nothing is drawn.
+        public bool LoadImage(byte[] data)
+        {
+            if (data.Length < 24 || data[0] != 0x89 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
+            width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
+            height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
+            return true;
+        }
     }
 
     public class AudioClip : Object

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace PrineRex.CrossPromo
 {
     /// <summary>
-    /// Reads each picture (a file:// url, or a path under the Resources folder) once, and hands on the
-    /// sprite made for it, cached by url.
+    /// Reads each picture (a path under the Resources folder) once, and hands on the sprite made
+    /// from it, cached by url.
     /// </summary>
     public static class ImageCache
     {
@@ -23,10 +23,12 @@ namespace PrineRex.CrossPromo
             {
                 try
                 {
-                    string path = url.StartsWith("file://") ? new Uri(url).LocalPath : Path.Combine(Resources.Root, url);
-                    File.ReadAllBytes(path);
-                    sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
-                    sprite.name = Path.GetFileName(path);
+                    Texture2D texture = new Texture2D(2, 2);
+                    if (!texture.LoadImage(File.ReadAllBytes(Path.Combine(Resources.Root, url))))
+                    {
+                        throw new InvalidDataException("not an image");
+                    }
+                    sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
                 }
                 catch (Exception e)
                 {
