@@ -439,6 +439,7 @@ public class ServiceTests
             Assert.Contains("[Appodeal] segment filter TrafficSourceName=" + source, log);
             Assert.Contains("[FirebaseAnalytics] user property UA_Source=" + source, log);
             Assert.Contains("[FirebaseAnalytics] DeepLinkInit {installOrigin=" + source + "}", log);
+            Assert.Equal(link == null ? 1 : 2, log.Split("[FirebaseAnalytics] DeepLinkCLick {origin=ad42}").Length);
             return source;
         }
         Assert.Equal("facebookads", Decided(() => Simulation.Advance(10f), "https://example.com/open?origin=ad42"));
@@ -453,7 +454,7 @@ public class ServiceTests
         });
         Assert.Equal("other", PlayerPrefs.GetString("InstallSource.InstallSource", ""));
         Assert.Contains("[Appodeal] segment filter TrafficSourceName=other", again);
-        Assert.DoesNotContain("DeepLinkInit", again);
+        Assert.DoesNotContain("DeepLink", again);
     }
 
     [Fact]

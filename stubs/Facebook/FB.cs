@@ -1,4 +1,6 @@
-// Stand-in for the Facebook SDK for Unity: initialises at once and answers a deferred app link request with the host's link, none by default.
+// Stand-in for the Facebook SDK for Unity: initialises at once and answers a deferred app link request on the next
+// frame, as a network answer comes, with the host's link, none by default.
+using System.Collections;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -37,7 +39,19 @@ namespace Facebook.Unity
 
             public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback)
             {
-                callback(new AppLinkResult(DeferredAppLinkUrl));
+                var request = new GameObject("FB.AppLinkRequest").AddComponent<AppLinkRequest>();
+                Object.DontDestroyOnLoad(request.gameObject);
+                request.StartCoroutine(request.Answer(callback, DeferredAppLinkUrl));
+            }
+        }
+
+        private class AppLinkRequest : MonoBehaviour
+        {
+            internal IEnumerator Answer(FacebookDelegate<IAppLinkResult> callback, string url)
+            {
+                yield return null;
+                callback(new AppLinkResult(url));
+                Destroy(gameObject);
             }
         }
 

@@ -52,6 +52,7 @@ namespace PrineRex.Analytics
 			BindSignalToCommand<SkinUnlockedSignal, SkinUnlockedAnalyticsCommand>();
 			BindSignalToCommand<LevelPackUnlockedSignal, LevelPackUnlockedAnalyticsCommand>();
 			BindSignalToCommand<InstallSourceSetSignal, DeepLinkInitializedAnalyticsCommand>();
+			BindSignalToCommand<DeepLinkCallbackSignal, DeepLinkCallbackAnalyticsCommand>();
 			mediationBinder.Bind<UrlButton>().To<UrlButtonMediator>();
 		}
 

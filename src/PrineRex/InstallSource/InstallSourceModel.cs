@@ -15,6 +15,7 @@ namespace PrineRex.InstallSource
 	public class InstallSourceModel
 	{
 		[Inject] private InstallSourceSetSignal installSourceSetSignal;
+		[Inject] private DeepLinkCallbackSignal deepLinkCallbackSignal;
 
 		/// <summary>
 		/// After this many seconds the source is set with whatever answers have arrived.
@@ -72,6 +73,7 @@ namespace PrineRex.InstallSource
 			else
 			{
 				facebookDeepLinkServiceResponse = source;
+				deepLinkCallbackSignal.Dispatch(source);
 			}
 			
 			Debug.Log("[InstallSource] Facebook callback set: " + facebookDeepLinkServiceResponse);

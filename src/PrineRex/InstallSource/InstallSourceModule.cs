@@ -10,6 +10,7 @@ namespace PrineRex.InstallSource
 		public override void MapBindings()
 		{
 			injectionBinder.Bind<InstallSourceSetSignal>().ToSingleton();
+			injectionBinder.Bind<DeepLinkCallbackSignal>().ToSingleton();
 			injectionBinder.Bind<InstallSourceModel>().ToSingleton();
 		}
 		
