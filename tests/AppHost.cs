@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using PrineRex.Api;
@@ -109,5 +110,52 @@ static class AppHost
     {
         button.OnPointerClick(new PointerEventData(null));
         Simulation.Advance(1f);
+    }
+
+    /// <summary>
+    /// What the action prints.
+    /// </summary>
+    public static string Capture(System.Action action)
+    {
+        TextWriter console = System.Console.Out;
+        var output = new StringWriter();
+        System.Console.SetOut(output);
+        try { action(); }
+        finally { System.Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    /// <summary>
+    /// Runs the action with the ads SDK playing a shown ad to its end, or closing it before.
+    /// </summary>
+    public static void Ad(bool watched, System.Action show)
+    {
+        AppodealAds.Unity.Api.Appodeal.WatchToEnd = watched;
+        try { show(); }
+        finally { AppodealAds.Unity.Api.Appodeal.WatchToEnd = true; }
+    }
+
+    /// <summary>
+    /// A copy of the shipped generator parameters, which a test may change.
+    /// </summary>
+    public static LevelGeneratorParameters Parameters()
+    {
+        return Object.Instantiate(Resources.Load<LevelGeneratorParameters>("Levels/LevelGeneratorParameters"));
+    }
+
+    public static List<TileModel> Tiles(LevelModel level)
+    {
+        var tiles = new List<TileModel>();
+        for (int x = 0; x < level.size.x; x++)
+            for (int y = 0; y < level.size.y; y++)
+                if (level.GetTile(x, y) != null)
+                    tiles.Add(level.GetTile(x, y));
+        return tiles;
+    }
+
+    public static string Describe(LevelModel level)
+    {
+        return string.Join(";", Tiles(level).Select(t => t.position + ":" + t.tileType + ":" + t.rotation + ":" +
+            string.Join("|", t.connectionLayers.Select(l => l.value + "/" + l.targetValue + "/" + string.Join(",", l.connections)))));
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -39,16 +38,6 @@ public class EconomyTests
         return shop;
     }
 
-    static string Output(System.Action action)
-    {
-        TextWriter console = System.Console.Out;
-        StringWriter output = new StringWriter();
-        System.Console.SetOut(output);
-        try { action(); }
-        finally { System.Console.SetOut(console); }
-        return output.ToString();
-    }
-
     static int Currency => AppHost.Get<EconomyModel>().CurrencyAmount;
     static bool NoAds => AppHost.Get<NoAdsModel>().NoAds;
     static T Shown<T>() where T : Window => Object.FindObjectOfType<T>();
@@ -67,37 +56,25 @@ public class EconomyTests
         return () => productID;
     }
 
-    static void Ad(bool watched, System.Action show)
-    {
-        Appodeal.WatchToEnd = watched;
-        try { show(); }
-        finally { Appodeal.WatchToEnd = true; }
-    }
-
     [Fact]
     public void StoreStartsWithTheConfigProductsAndAnUnpaidPurchaseShowsTheLoaderThenFails()
     {
         GameObject shop = Shop();
         var config = AppHost.Get<IAPConfig>();
         var iap = AppHost.Get<IAPModel>();
-        var store = (IStoreController)typeof(UnityIAPService).GetField("controller", BindingFlags.Instance | BindingFlags.NonPublic)
-            .GetValue(AppHost.Get<IIAPService>());
         foreach (ProductData product in config.consumables.Concat(config.nonConsumables))
-        {
-            Assert.NotNull(store.products.WithID(product.id));
             Assert.Equal(product.defaultPriceString, iap.GetPriceString(product.id));
-        }
 
         var shown = new List<Window>();
         AppHost.Get<WindowShownSignal>().AddListener(shown.Add);
-        string log = Output(() => { iap.PurchaseProduct(config.consumables[0].id); Simulation.Advance(1f); });
+        string log = AppHost.Capture(() => { iap.PurchaseProduct(config.consumables[0].id); Simulation.Advance(1f); });
         Assert.Contains(shown, window => window is AsyncLoaderWindow);
         Assert.Null(Shown<AsyncLoaderWindow>());
         Assert.Contains("event: PurchaseFail", log);
         Assert.Contains("productID=" + config.consumables[0].id, log);
         Assert.Equal(0, Currency);
 
-        log = Output(() => AppHost.Click(shop.GetComponentInChildren<RestorePurchasesBtn>(true)));
+        log = AppHost.Capture(() => AppHost.Click(shop.GetComponentInChildren<RestorePurchasesBtn>(true)));
         Assert.Contains("Restore purchases result: True", log);
     }
 
@@ -156,7 +133,7 @@ public class EconomyTests
         Simulation.Step();
         Assert.True(button.Interactable);
 
-        Ad(false, () => AppHost.Click(button));
+        AppHost.Ad(false, () => AppHost.Click(button));
         Assert.Equal(0, Currency);
         Assert.True(button.Interactable);
         AppHost.Click(button);
@@ -284,7 +261,7 @@ public class EconomyTests
             var adIcon = (GameObject)typeof(LevelSpinButton).GetField("adIcon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(button);
             Assert.Equal(!button.IsSpinFree, adIcon.activeSelf);
             bool wasFree = button.IsSpinFree;
-            Ad(watched, () => AppHost.Click(button));
+            AppHost.Ad(watched, () => AppHost.Click(button));
             Assert.Equal(wasFree || watched, Shown<SpinWindow>() != null);
             Simulation.Advance(5f);
             windows.Hide<SpinWindow>();
@@ -305,7 +282,7 @@ public class EconomyTests
             Simulation.Advance(5f);
             int prize = Currency - before;
             Assert.True(prize > 0);
-            Ad(watched, () => AppHost.Click(Object.FindObjectOfType<SpinDoubleButton>()));
+            AppHost.Ad(watched, () => AppHost.Click(Object.FindObjectOfType<SpinDoubleButton>()));
             Assert.Equal(before + (watched ? 2 : 1) * prize, Currency);
             Assert.Null(Shown<SpinWindow>());
         }

@@ -35,16 +35,11 @@ public class GameSceneTests
             Object.Instantiate(sceneObject.gameObject);
     }
 
-    static LevelGeneratorParameters Parameters()
-    {
-        return Resources.Load<LevelGeneratorParameters>("Levels/LevelGeneratorParameters");
-    }
-
     static LevelGeneratorWrapper Wrapper()
     {
         var wrapper = new GameObject("LevelGeneratorWrapper").AddComponent<LevelGeneratorWrapper>();
         typeof(LevelGeneratorWrapper).GetField("generatorParameters", BindingFlags.Instance | BindingFlags.NonPublic)
-            .SetValue(wrapper, new List<LevelGeneratorParameters> { Parameters() });
+            .SetValue(wrapper, new List<LevelGeneratorParameters> { AppHost.Parameters() });
         return wrapper;
     }
 
@@ -61,19 +56,6 @@ public class GameSceneTests
         binder.Bind<LocalizationModel>().ToValue(new LocalizationModel());
         TApi.Init(binder);
         return binder;
-    }
-
-    static IEnumerable<TileModel> Tiles(LevelModel level)
-    {
-        for (int x = 0; x < level.size.x; x++)
-            for (int y = 0; y < level.size.y; y++)
-                if (level.GetTile(x, y) != null)
-                    yield return level.GetTile(x, y);
-    }
-
-    static string Layout(LevelModel level)
-    {
-        return string.Join(";", Tiles(level).Select(t => t.position + " " + t.tileType + " " + t.rotation));
     }
 
     // Opens the Gameplay scene and runs frames until its controller shows a level.
@@ -93,7 +75,7 @@ public class GameSceneTests
         Fresh();
         Wrapper();
         var found = new Dictionary<int, string>();
-        UnityAction<LevelModel, int> generated = (level, seed) => found[seed] = Layout(level);
+        UnityAction<LevelModel, int> generated = (level, seed) => found[seed] = AppHost.Describe(level);
         LevelGeneratorWrapper.LevelGenerationComplete += generated;
         string folder = "Baked-" + System.Guid.NewGuid().ToString("N");
         try
@@ -114,7 +96,7 @@ public class GameSceneTests
 
             Assert.Equal(4, pack.NumLevels);
             Assert.Same(kept, pack.GetLevel(1));
-            LevelGeneratorParameters parameters = Parameters();
+            LevelGeneratorParameters parameters = AppHost.Parameters();
             foreach (int id in new[] { 0, 2, 3 })
             {
                 var baked = Assert.IsType<BakedLevelConfig>(pack.GetLevel(id));
@@ -125,7 +107,7 @@ public class GameSceneTests
                 Assert.Equal(parameters.starCount, baked.stars);
                 LevelModel rebuilt = LevelGeneratorWrapper.GeneratePrebakedLevel(written.seed, written.parametersID);
                 Assert.NotNull(rebuilt);
-                Assert.Equal(found[baked.seed], Layout(rebuilt));
+                Assert.Equal(found[baked.seed], AppHost.Describe(rebuilt));
             }
         }
         finally
@@ -202,7 +184,8 @@ public class GameSceneTests
         EditLevel().Play();
         GameplayModel model = StartGameplay();
 
-        Assert.Equal("(0, 0) Source 1;(1, 0) Multicolor 0;(2, 0) Destination 0", Layout(model.levelModel));
+        Assert.Equal("(0, 0):Source:1:1/1/(1, 0);(1, 0):Multicolor:0:0/0/(0, 1),(0, -1)|0/0/(1, 0),(-1, 0);(2, 0):Destination:0:0/1/(-1, 0)",
+            AppHost.Describe(model.levelModel));
         Assert.Equal(3, Object.FindObjectsOfType<TileView>().Length);
 
         Fresh(); // the editor goes with the rest of its scene: gameplay makes a level of its own
@@ -231,13 +214,13 @@ public class GameSceneTests
         {
             GameplayModel model = StartGameplay();
             if (pack == 0)
-                Assert.Equal(Layout(level == 0 ? LevelFactory.CreateLevelModel(AppHost.Data<SerializedLevelModel>("GameScene/Level"))
-                    : LevelGeneratorWrapper.GeneratePrebakedLevel(1006, 0)), Layout(model.levelModel));
+                Assert.Equal(AppHost.Describe(level == 0 ? LevelFactory.CreateLevelModel(AppHost.Data<SerializedLevelModel>("GameScene/Level"))
+                    : LevelGeneratorWrapper.GeneratePrebakedLevel(1006, 0)), AppHost.Describe(model.levelModel));
             Dictionary<int, TileView> views = Object.FindObjectsOfType<TileView>().ToDictionary(v => v.id);
-            Assert.Equal(Tiles(model.levelModel).Select(t => t.id + " " + t.tileType).OrderBy(s => s),
+            Assert.Equal(AppHost.Tiles(model.levelModel).Select(t => t.id + " " + t.tileType).OrderBy(s => s),
                 views.Values.Select(v => v.id + " " + v.tileType).OrderBy(s => s));
 
-            foreach (TileModel tile in Tiles(model.levelModel).Where(t => !t.IsProperlyRotated()).ToList())
+            foreach (TileModel tile in AppHost.Tiles(model.levelModel).Where(t => !t.IsProperlyRotated()).ToList())
                 while (!tile.IsProperlyRotated() && !model.gameplayWon)
                 {
                     int rotation = tile.rotation;
@@ -257,7 +240,7 @@ public class GameSceneTests
             if (model.Points.first > 0)
                 Assert.Equal((model.Points.first, model.Points.second), stars.Last());
             ColorConfig colors = ColorConfigProvider.GetColorConfig();
-            foreach (TileModel tile in Tiles(model.levelModel))
+            foreach (TileModel tile in AppHost.Tiles(model.levelModel))
             {
                 TileView view = views[tile.id];
                 string turned = view is SourceTileView || view is DestinationTileView ? "connectionsRotationTransform" : "rootTransform";

@@ -323,9 +323,7 @@ public class ProgressionTests
     {
         BootAt(CompletePack0);
         var unlock = Find<LevelPackLockedWindow>().GetComponentInChildren<UnlockLevelPackAdButton>();
-        AppodealAds.Unity.Api.Appodeal.WatchToEnd = false;
-        try { AppHost.Click(unlock); }
-        finally { AppodealAds.Unity.Api.Appodeal.WatchToEnd = true; }
+        AppHost.Ad(false, () => AppHost.Click(unlock));
         Assert.False(AppHost.Get<LevelPacksModel>().IsPackUnlocked(1));
         Assert.NotNull(Find<LevelPackLockedWindow>());
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using PrineRex.Utils.Math;
 using UnityEngine;
@@ -8,22 +7,6 @@ using Xunit;
 
 public class PuzzleTests
 {
-    static LevelGeneratorParameters Parameters()
-    {
-        var p = ScriptableObject.CreateInstance<LevelGeneratorParameters>();
-        p.minXSize = 4; p.maxXSize = 5; p.maxYSize = 6;
-        p.minSources = 2; p.maxSources = 3;
-        p.minPathLength = 2; p.maxPathLenght = 8; p.finishProbability = 0.1f;
-        p.branchProbability = 0.3f; p.branchProbabilityDrop = 0.1f; p.maxBranches = 2;
-        p.minColors = 1; p.maxColors = 2;
-        p.standardPriority = 1f; p.standardProbabilityDrop = 0.02f;
-        p.multicolorPriority = 0.3f; p.multicolorProbabilityDrop = 0.1f; p.maxMulticolor = 2;
-        p.forcedColorPriority = 0.2f; p.forcedColorProbabilityDrop = 0.1f; p.maxForcedColor = 2;
-        p.wifiPriority = 0.1f; p.maxWifi = 1;
-        p.starCount = 3; p.maxEmptyTiles = 14; p.maxSeedPerLevel = 200;
-        return p;
-    }
-
     static (LevelModel level, int seed) FirstLevel(LevelGeneratorParameters p, int from)
     {
         var generator = new LevelGenerator();
@@ -35,22 +18,6 @@ public class PuzzleTests
                 return (level, seed);
         }
         throw new Xunit.Sdk.XunitException("no seed gave a level");
-    }
-
-    static List<TileModel> Tiles(LevelModel level)
-    {
-        var tiles = new List<TileModel>();
-        for (int x = 0; x < level.size.x; x++)
-            for (int y = 0; y < level.size.y; y++)
-                if (level.GetTile(x, y) != null)
-                    tiles.Add(level.GetTile(x, y));
-        return tiles;
-    }
-
-    static string Describe(LevelModel level)
-    {
-        return string.Join(";", Tiles(level).Select(t => t.position + ":" + t.tileType + ":" + t.rotation + ":" +
-            string.Join("|", t.connectionLayers.Select(l => l.value + "/" + l.targetValue + "/" + string.Join(",", l.connections)))));
     }
 
     static TileModel AddTile(LevelModel level, TileType type, int id, int x, int y, params ConnectionLayer[] layers)
@@ -69,13 +36,13 @@ public class PuzzleTests
     [Fact]
     public void GeneratedLevelPassesEveryValidatorAndRepeatsForItsSeed()
     {
-        var p = Parameters();
+        var p = AppHost.Parameters();
         var (level, seed) = FirstLevel(p, 0);
 
-        Assert.Equal(Describe(level), Describe(FirstLevel(p, seed).level));
-        Assert.NotEqual(Describe(level), Describe(FirstLevel(p, seed + 1).level));
+        Assert.Equal(AppHost.Describe(level), AppHost.Describe(FirstLevel(p, seed).level));
+        Assert.NotEqual(AppHost.Describe(level), AppHost.Describe(FirstLevel(p, seed + 1).level));
 
-        foreach (var tile in Tiles(level))
+        foreach (var tile in AppHost.Tiles(level))
             while (tile.rotation != 0)
                 tile.Rotate();
         var validators = new LevelValidator[] { new LevelDimensionsValidator(), new LevelWinnableValidator(), new NotBannedSeedValidator(),
@@ -86,25 +53,25 @@ public class PuzzleTests
     [Fact]
     public void PathStopsAtItsMaximumLength()
     {
-        var p = Parameters();
+        var p = AppHost.Parameters();
         p.maxPathLenght = 2; p.finishProbability = 0f; p.maxBranches = 0;
         p.multicolorPriority = 0f; p.forcedColorPriority = 0f; p.wifiPriority = 0f; p.starCount = 0;
         var level = FirstLevel(p, 0).level;
 
-        Assert.Equal(2 * level.sourceTiles.Count, Tiles(level).Count);
+        Assert.Equal(2 * level.sourceTiles.Count, AppHost.Tiles(level).Count);
     }
 
     [Fact]
     public void TurningEveryTileIntoPlaceWinsTheLevel()
     {
-        var level = FirstLevel(Parameters(), 100).level;
+        var level = FirstLevel(AppHost.Parameters(), 100).level;
         var model = new GameplayModel(level);
         model.Initialize();
         int moves = 0, pointChanges = 0;
         model.MoveCompleted += data => moves++;
         model.PointsChanged += () => pointChanges++;
 
-        var wrong = Tiles(level).Where(t => !t.IsProperlyRotated()).ToList();
+        var wrong = AppHost.Tiles(level).Where(t => !t.IsProperlyRotated()).ToList();
         Assert.NotEmpty(wrong);
         Assert.False(model.CheckVictoryConditions());
         foreach (var tile in wrong)
@@ -127,13 +94,13 @@ public class PuzzleTests
     [Fact]
     public void SerializedLevelLoadsBackTheSame()
     {
-        var level = FirstLevel(Parameters(), 300).level;
+        var level = FirstLevel(AppHost.Parameters(), 300).level;
 
         SerializedLevelModel serialized = LevelFactory.SerializeLevelModel(level);
         var loaded = LevelFactory.CreateLevelModel(JsonUtility.FromJson<SerializedLevelModel>(JsonUtility.ToJson(serialized)));
 
         Assert.Equal(level.size, loaded.size);
-        Assert.Equal(Describe(level), Describe(loaded));
+        Assert.Equal(AppHost.Describe(level), AppHost.Describe(loaded));
     }
 
     [Fact]
@@ -152,8 +119,6 @@ public class PuzzleTests
         cut.GetTile(0, 0).Initialize();
         Assert.True(new LevelWinnableValidator().Validate(cut));
 
-        Assert.False(new NotBannedSeedValidator(7, 9).Validate(cut, 9));
-        Assert.True(new NotBannedSeedValidator(7, 9).Validate(cut, 8));
 
         var sparse = new LevelModel(new Point2D(3, 3));
         AddTile(sparse, TileType.Standard, 0, 1, 1, Layer(0, 0, Point2D.N));

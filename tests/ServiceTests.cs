@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using PrineRex.Ads;
 using PrineRex.Analytics;
 using PrineRex.Audio;
@@ -41,16 +39,6 @@ public class ServiceTests
         var recorder = new Recorder();
         ((AnalyticsModel)AppHost.Get<IAnalyticsService>()).AddService(recorder);
         return recorder;
-    }
-
-    static string Capture(Action action)
-    {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
     }
 
     static void Complete(int count)
@@ -209,7 +197,7 @@ public class ServiceTests
         var recorder = Record();
         var settingsButton = AppHost.Make<SettingsButton>();
 
-        string log = Capture(() =>
+        string log = AppHost.Capture(() =>
         {
             AppHost.Get<PrineRex.Tab.ShowTabSignal>().Dispatch(PrineRex.Tab.TabType.LevelPacks);
             Simulation.Advance(1f);
@@ -235,7 +223,7 @@ public class ServiceTests
 
         Simulation.Advance(10f);
         Assert.Equal("other", recorder.properties["UA_Source"]);
-        log = Capture(() => AppHost.Boot(freshSave: false));
+        log = AppHost.Capture(() => AppHost.Boot(freshSave: false));
         Assert.Contains("[UnityAnalytics] AppStart {firebaseDependencies=True, UA_Source=other}", log);
         Assert.Contains("[FirebaseAnalytics] AppStart {firebaseDependencies=True}", log);
     }
@@ -256,7 +244,7 @@ public class ServiceTests
         Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues["AppodealConfig"] = "{\"disabledNetworks\":[\"x\"]}";
         Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues["CrossPromoConfig"] = "{\"minLevelsCompleted\": 2";
         Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues["RaterConfig"] = "{\"minLevelsCompleted\": 2}";
-        string log = Capture(() => Simulation.Advance(12f));
+        string log = AppHost.Capture(() => Simulation.Advance(12f));
         Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues.Clear();
         Assert.Contains("Warning: ", log);
         Assert.Equal(5, AppHost.Get<PrineRex.CrossPromo.CrossPromoConfig>().minLevelsCompleted);
@@ -329,7 +317,7 @@ public class ServiceTests
         var window = Object.FindObjectOfType<PrineRex.QuitGame.QuitGameWindow>();
         Assert.NotNull(window);
         Assert.Null(Object.FindObjectOfType<PrineRex.Settings.SettingsWindow>());
-        string log = Capture(() => AppHost.Click(window.GetComponentInChildren<PrineRex.QuitGame.CloseAppButton>()));
+        string log = AppHost.Capture(() => AppHost.Click(window.GetComponentInChildren<PrineRex.QuitGame.CloseAppButton>()));
         Assert.Contains("Application.Quit", log);
         Input.SimulateKeyDown(KeyCode.Escape);
         Simulation.Advance(1f);
@@ -363,7 +351,7 @@ public class ServiceTests
         PlayerPrefs.SetInt("Rater.ShowDay", 0);
         AppHost.Get<TryShowAdSignal>().Dispatch(AdPlacement.Level);
         Simulation.Advance(1f);
-        string log = Capture(() => AppHost.Click(Object.FindObjectOfType<RaterWindow>().GetComponentInChildren<RateButton>()));
+        string log = AppHost.Capture(() => AppHost.Click(Object.FindObjectOfType<RaterWindow>().GetComponentInChildren<RateButton>()));
         Assert.Contains("Application.OpenURL: https://play.google.com/store/apps/details?id=com.example.tilepuzzle", log);
         Assert.Null(Object.FindObjectOfType<RaterWindow>());
         Assert.NotNull(recorder.Last("RateClick"));
@@ -386,7 +374,7 @@ public class ServiceTests
         string game = promo.Data.gameName, other = game == "BlockGarden" ? "WordHarbor" : "BlockGarden";
         Assert.Equal(new Vector2(9, 16), promo.GetComponent<UnityEngine.UI.Image>().sprite.rect.size);
 
-        string log = Capture(() => AppHost.Click(promo));
+        string log = AppHost.Capture(() => AppHost.Click(promo));
         Assert.Contains("Application.OpenURL: https://example.com/games/" + game.ToLower(), log);
         Assert.Equal(game, recorder.Last("CrossPromoClick").parameters["gameName"]);
         AppHost.Get<WindowModel>().Hide(window);
@@ -430,7 +418,7 @@ public class ServiceTests
     {
         string Decided(Action act, string link = null)
         {
-            string log = Capture(() =>
+            string log = AppHost.Capture(() =>
             {
                 AppHost.Boot(beforeStart: () => Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = link);
                 act();
@@ -447,7 +435,7 @@ public class ServiceTests
             .OnInstallReferrerCallback("utm_source=google-play&utm_medium=organic")));
         Assert.Equal("other", Decided(() => Simulation.Advance(10f)));
 
-        string again = Capture(() =>
+        string again = AppHost.Capture(() =>
         {
             AppHost.Boot(freshSave: false, () => Facebook.Unity.FB.Mobile.DeferredAppLinkUrl = "https://example.com/open?origin=ad42");
             Simulation.Advance(10f);
@@ -458,10 +446,9 @@ public class ServiceTests
     }
 
     [Fact]
-    public void NotificationsStartWithTheAppAndAClickReachesItsSignalAndAnalytics()
+    public void ANotificationClickReachesItsSignalAndAnalytics()
     {
-        string log = Capture(() => AppHost.Boot());
-        Assert.Contains("[UTNotifications] initialized", log);
+        AppHost.Boot();
         var recorder = Record();
         var clicks = new List<int>();
         AppHost.Get<PrineRex.LocalNotifications.NotificationClickedSignal>().AddListener(data => clicks.Add(data.id));

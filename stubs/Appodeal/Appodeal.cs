@@ -38,10 +38,10 @@ namespace AppodealAds.Unity.Api
 {
     public static class Appodeal
     {
-        public const int INTERSTITIAL = 3;
-        public const int BANNER = 4;
-        public const int BANNER_TOP = 16;
-        public const int REWARDED_VIDEO = 128;
+        public const int INTERSTITIAL = 1;
+        public const int BANNER = 2;
+        public const int BANNER_TOP = 4;
+        public const int REWARDED_VIDEO = 8;
 
         // When false, a rewarded video is closed before its end.
         public static bool WatchToEnd = true;

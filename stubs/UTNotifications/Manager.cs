@@ -1,20 +1,15 @@
-// Stand-in for the UTNotifications plugin: keeps the scheduled local notifications; the host can click one.
+// Stand-in for the UTNotifications plugin: logs the local notifications the app schedules; the host can click one.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace UTNotifications
 {
     public class ReceivedNotification
     {
-        public readonly string title;
-        public readonly string text;
         public readonly int id;
 
-        public ReceivedNotification(string title, string text, int id)
+        public ReceivedNotification(int id)
         {
-            this.title = title;
-            this.text = text;
             this.id = id;
         }
     }
@@ -27,25 +22,15 @@ namespace UTNotifications
 
         public event OnNotificationClickHandler OnNotificationClicked;
 
-        // Pending notifications by id, with their trigger time.
-        public readonly Dictionary<int, (DateTime time, ReceivedNotification notification)> Scheduled =
-            new Dictionary<int, (DateTime, ReceivedNotification)>();
-
         public bool Initialize(bool willHandleReceivedNotifications)
         {
             Debug.Log("[UTNotifications] initialized");
             return true;
         }
 
-        public void ScheduleNotification(DateTime triggerDateTime, string title, string text, int id)
-        {
-            Scheduled[id] = (triggerDateTime, new ReceivedNotification(title, text, id));
-            Debug.Log("[UTNotifications] scheduled " + id + " at " + triggerDateTime + ": " + title);
-        }
-
         public void ScheduleNotification(int triggerInSeconds, string title, string text, int id)
         {
-            ScheduleNotification(DateTime.Now.AddSeconds(triggerInSeconds), title, text, id);
+            Debug.Log("[UTNotifications] scheduled " + id + " at " + DateTime.Now.AddSeconds(triggerInSeconds) + ": " + title);
         }
 
         public void HideAllNotifications()
@@ -55,18 +40,13 @@ namespace UTNotifications
 
         public void CancelAllNotifications()
         {
-            Scheduled.Clear();
             Debug.Log("[UTNotifications] scheduled notifications cancelled");
         }
 
         // The player opens the app through the notification with this id.
         public void SimulateClick(int id)
         {
-            ReceivedNotification notification = Scheduled.TryGetValue(id, out var entry)
-                ? entry.notification
-                : new ReceivedNotification(string.Empty, string.Empty, id);
-            Scheduled.Remove(id);
-            OnNotificationClicked?.Invoke(notification);
+            OnNotificationClicked?.Invoke(new ReceivedNotification(id));
         }
     }
 }

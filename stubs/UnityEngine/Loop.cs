@@ -59,7 +59,7 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get; internal set; }
-        public static int frameCount { get; private set; }
+        internal static int frameCount { get; private set; }
 
         internal static void Begin(float dt)
         {

@@ -10,7 +10,7 @@ namespace UnityEngine.Purchasing
 
     public enum InitializationFailureReason { PurchasingUnavailable }
 
-    public enum PurchaseFailureReason { UserCancelled = 4, PaymentDeclined = 5 }
+    public enum PurchaseFailureReason { UserCancelled, PaymentDeclined }
 
     public interface IPurchasingModule { }
 
