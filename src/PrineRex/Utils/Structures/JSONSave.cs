@@ -1,5 +1,4 @@
-using PrineRex.PlayerPrefs;
-using UnityEngine;
+using PrineRex.SaveCompatibility;
 
 namespace PrineRex.Utils.Structures
 {
@@ -7,22 +6,15 @@ namespace PrineRex.Utils.Structures
     /// A save kept as JSON in one player pref; fields missing from the stored JSON keep their
     /// defaults.
     /// </summary>
-    public abstract class JSONSave<T> where T : new()
+    public abstract class JSONSave<T> : CompatibilityJSONSave<T> where T : new()
     {
-        protected readonly T save;
-
-        private readonly StringPP saveString;
-
-        protected JSONSave(string key)
+        protected JSONSave(string key) : base(key)
         {
-            saveString = new StringPP(key, string.Empty);
-            save = new T();
-            JsonUtility.FromJsonOverwrite(saveString.Value, save);
         }
 
         protected void Save()
         {
-            saveString.Value = JsonUtility.ToJson(save);
+            Flush();
         }
     }
 }
