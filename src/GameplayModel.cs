@@ -70,6 +70,7 @@ public class GameplayModel {
         ClearDistance();
 
         foreach (var tile in levelModel.sourceTiles) {
+            tileConnectionLayers.Clear();
             CountDistance(tile);
         }
 

@@ -74,7 +74,7 @@ public class LevelGenerator
         DateTime epochStart = new DateTime(1970, 1, 1);
         DateTime currentTime = DateTime.Now;
 
-        UnityEngine.Random.InitState((int)((currentTime - epochStart).TotalMilliseconds));
+        UnityEngine.Random.InitState((int)(long)((currentTime - epochStart).TotalMilliseconds));
     }
 
     void InitializeRandomGenerator(int seed)

@@ -94,7 +94,6 @@ public class LevelModel {
         if (tile == null) {
             return null;
         }
-        // Star tiles fall to the default branch, so a popped star tile stays in starTiles.
         switch (tile.tileType) {
             case TileType.Destination:
                 if (this.destinationTiles.Contains(tile)) {
@@ -110,6 +109,9 @@ public class LevelModel {
                 if (this.wifiTiles.Contains(tile as WifiTileModel)) {
                     this.wifiTiles.Remove(tile as WifiTileModel);
                 }
+                break;
+            case TileType.Star:
+                this.starTiles.Remove(tile);
                 break;
             default:
                 break;

@@ -95,6 +95,7 @@ public class TileModel {
                 layer.recursivelyChecked = true;
                 if (layer.value == 0) {
                     layer.value = value;
+                    AdjustConflictedList(layer.conflictedValues, conflictedValues);
                 }
                 else if (layer.value != value || value == -1) {
                     if (value != -1 && !layer.conflictedValues.Contains(value)) {

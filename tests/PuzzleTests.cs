@@ -41,6 +41,10 @@ public class PuzzleTests
 
         Assert.Equal(AppHost.Describe(level), AppHost.Describe(FirstLevel(p, seed).level));
         Assert.NotEqual(AppHost.Describe(level), AppHost.Describe(FirstLevel(p, seed + 1).level));
+        float afterFirst = Random.value;
+        System.Threading.Thread.Sleep(5);
+        FirstLevel(p, seed);
+        Assert.NotEqual(afterFirst, Random.value);
 
         foreach (var tile in AppHost.Tiles(level))
             while (tile.rotation != 0)
@@ -89,6 +93,17 @@ public class PuzzleTests
         Assert.True(moves >= wrong.Count);
         Assert.Equal(level.starTiles.Count, model.Points.first);
         Assert.True(pointChanges > 0 || level.starTiles.Count == 0);
+
+        // The win animation counts distances from each source's own sides, not the last tapped tile's.
+        var small = new LevelModel(new Point2D(2, 2));
+        AddTile(small, TileType.Source, 0, 0, 1, Layer(1, 1, Point2D.E));
+        var destination = AddTile(small, TileType.Destination, 1, 1, 1, Layer(0, 1, Point2D.S));
+        var apart = AddTile(small, TileType.Standard, 2, 0, 0, Layer(0, 0, Point2D.N));
+        model = new GameplayModel(small);
+        model.Initialize();
+        model.HandlePlayerInput(destination.id);
+        Assert.True(model.gameplayWon);
+        Assert.DoesNotContain(model.GetSourceToDestinationData().tiles, tiles => tiles.Contains(apart));
     }
 
     [Fact]
@@ -125,6 +140,10 @@ public class PuzzleTests
         Assert.False(new EmptyTilesValidator(8).Validate(sparse));
         Assert.True(new EmptyTilesValidator(9).Validate(sparse));
         Assert.False(new StarNumberValidator(1).Validate(sparse));
+        AddTile(sparse, TileType.Star, 1, 0, 0, Layer(0, 0, Point2D.E));
+        Assert.True(new StarNumberValidator(1).Validate(sparse));
+        sparse.PopTile(0, 0);
+        Assert.True(new StarNumberValidator(0).Validate(sparse));
 
         var crossing = new LevelModel(new Point2D(1, 1));
         AddTile(crossing, TileType.Destination, 0, 0, 0, Layer(0, 1, Point2D.N, Point2D.S), Layer(0, 2, Point2D.E, Point2D.W));
