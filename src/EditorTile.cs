@@ -173,7 +173,9 @@ public class EditorTile : MonoBehaviour {
     }
 
     public void DisableRotateMode() {
-        rootTransform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        if (rootTransform != null) {
+            rootTransform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+        }
         rotationMode = false;
     }
 

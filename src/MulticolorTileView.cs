@@ -16,6 +16,7 @@ public class MulticolorTileView : TileView
     [SerializeField]
 	Transform connections2Transform;
 	bool conflicted2;
+	float sprite2Rotation;
 	/// <summary>
 	/// Read only while conflicted2 is set; it must then hold at least one colour, since
 	/// AnimateConflicted indexes the first and last entries.
@@ -38,7 +39,8 @@ public class MulticolorTileView : TileView
     /// <summary>
     /// Passes glow as false, so the glow renderer is never touched by this tile's base animations.
     /// </summary>
-    public void Initialize(int id, Sprite connectionsOnSprite, Sprite connectionsOffSprite, Sprite connections2OnSprite, Sprite  connections2OffSprite,  float spriteRotation, float rotation) {
+    public void Initialize(int id, Sprite connectionsOnSprite, Sprite connectionsOffSprite, Sprite connections2OnSprite, Sprite  connections2OffSprite,  float spriteRotation, float sprite2Rotation, float rotation) {
+        this.sprite2Rotation = sprite2Rotation;
         Initialize(id, connectionsOnSprite, connectionsOffSprite, false, spriteRotation, rotation);
         connections2OnRenderer.sprite = connections2OnSprite;
         connections2OffRenderer.sprite = connections2OffSprite;
@@ -71,7 +73,7 @@ public class MulticolorTileView : TileView
     protected override void ApplySpriteRotation(float rot)
     {
         base.ApplySpriteRotation(rot);
-        this.connections2Transform.localRotation = Quaternion.Euler(new Vector3(0, 0, rot));
+        this.connections2Transform.localRotation = Quaternion.Euler(new Vector3(0, 0, sprite2Rotation));
     }
 
     /// <summary>

@@ -40,11 +40,11 @@ public class TileViewFactory : Singleton<TileViewFactory> {
         Point2D shift = sizeAndShift.second;
 
         Tuple<SpriteWithCode, int> spriteWithRotation = null;
-        SpriteWithCode multicolorSpriteWithCode = null;
+        Tuple<SpriteWithCode, int> multicolorSpriteWithCode = null;
 
         ColorConfig colorConfig = ColorConfigProvider.GetColorConfig();
         if (tileModel.tileType == TileType.Multicolor) {
-            Tuple<Tuple<SpriteWithCode, int>, SpriteWithCode> multicolorSpriteWithRotation = Instance.HandleMulticolorTile(tileModel);
+            Tuple<Tuple<SpriteWithCode, int>, Tuple<SpriteWithCode, int>> multicolorSpriteWithRotation = Instance.HandleMulticolorTile(tileModel);
             spriteWithRotation = multicolorSpriteWithRotation.first;
             multicolorSpriteWithCode = multicolorSpriteWithRotation.second;
         } else {
@@ -141,9 +141,10 @@ public class TileViewFactory : Singleton<TileViewFactory> {
                     tileModel.id,
                     spriteWithRotation.first.spriteOn,
                     spriteWithRotation.first.sprite,
-                    multicolorSpriteWithCode.spriteOn,
-                    multicolorSpriteWithCode.sprite,
+                    multicolorSpriteWithCode.first.spriteOn,
+                    multicolorSpriteWithCode.first.sprite,
                     spriteRotationInDegrees,
+                    GameplayViewUtils.GetRotationInDegrees(multicolorSpriteWithCode.second),
                     tileRotationInDegrees
                 );
                 break;
@@ -179,12 +180,12 @@ public class TileViewFactory : Singleton<TileViewFactory> {
     }
 
     /// <summary>
-    /// Layer 0 gives the base sprite and its rotation, and layer 1 gives only the overlay sprite.
-    /// The tile must have two connection layers.
+    /// Layer 0 gives the base sprite and its rotation, and layer 1 the overlay sprite and its own
+    /// rotation. The tile must have two connection layers.
     /// </summary>
-    private Tuple<Tuple<SpriteWithCode, int>, SpriteWithCode> HandleMulticolorTile(TileModel tile) {
+    private Tuple<Tuple<SpriteWithCode, int>, Tuple<SpriteWithCode, int>> HandleMulticolorTile(TileModel tile) {
         Tuple<SpriteWithCode, int> spriteWithRotation = null;
-        SpriteWithCode multicolorSpriteWithCode = null;
+        Tuple<SpriteWithCode, int> multicolorSpriteWithCode = null;
        
         List<SpriteWithCode> connectionsWithCodes = spriteConfigContainer.configs[TileType.Multicolor].connections.spritesWithCodes;
         string connectionsSpriteCode = GameplayViewUtils.GetConnectionsSpriteCodeFromList(tile.connectionLayers[0].connections);
@@ -208,14 +209,15 @@ public class TileViewFactory : Singleton<TileViewFactory> {
         for (int rot = 0; rot < Enum.GetNames(typeof(DirectionTetra)).Length; rot++) {
             for (int i = 0; i < connectionsWithCodes.Count; i++) {
                 if (connectionsWithCodes[i].code == connectionsSpriteCode) {
-                    // The overlay's own rotation is not kept; only the base layer's rotation
-                    // reaches the view.
-                    multicolorSpriteWithCode = connectionsWithCodes[i];
+                    multicolorSpriteWithCode = new Tuple<SpriteWithCode, int>(
+                        connectionsWithCodes[i],
+                        Enum.GetNames(typeof(DirectionTetra)).Length - rot
+                    );
                     break;
                 }
             }
             connectionsSpriteCode = GameplayViewUtils.RotateSpriteCode(connectionsSpriteCode);
         }
-        return new Tuple<Tuple<SpriteWithCode, int>, SpriteWithCode>(spriteWithRotation, multicolorSpriteWithCode);
+        return new Tuple<Tuple<SpriteWithCode, int>, Tuple<SpriteWithCode, int>>(spriteWithRotation, multicolorSpriteWithCode);
     }
 }

@@ -139,6 +139,7 @@ public class GameSceneTests
         Click(cells[new Point2D(1, 0)], "center", right, 6);
         Click(cells[new Point2D(2, 0)], "w");
         Click(cells[new Point2D(2, 0)], "center", right);
+        AppHost.Set(cells[new Point2D(0, 1)], "rootTransform", null); // a cell with no turning root stays out of rotation mode
         editor.RotationMode = true;
         Click(cells[new Point2D(0, 0)], "center", right);
         editor.RotationMode = false;
@@ -187,6 +188,10 @@ public class GameSceneTests
         Assert.Equal("(0, 0):Source:1:1/1/(1, 0);(1, 0):Multicolor:0:0/0/(0, 1),(0, -1)|0/0/(1, 0),(-1, 0);(2, 0):Destination:0:0/1/(-1, 0)",
             AppHost.Describe(model.levelModel));
         Assert.Equal(3, Object.FindObjectsOfType<TileView>().Length);
+        // The bridge's two layers cross: its overlay lies a quarter turn off its base.
+        var bridge = Object.FindObjectOfType<MulticolorTileView>();
+        float turn = AppHost.Field<Transform>(bridge, "connections2Transform").localEulerAngles.z - AppHost.Field<Transform>(bridge, "connectionsTransform").localEulerAngles.z;
+        Assert.Equal(90, System.Math.Abs((int)System.Math.Round(turn)) % 180);
 
         Fresh(); // the editor goes with the rest of its scene: gameplay makes a level of its own
         Assert.NotNull(StartGameplay());
