@@ -76,6 +76,13 @@ public class EconomyTests
 
         log = AppHost.Capture(() => AppHost.Click(shop.GetComponentInChildren<RestorePurchasesBtn>(true)));
         Assert.Contains("Restore purchases result: True", log);
+
+        // A store not yet initialized answers a purchase with a failure, which hides the loader.
+        var uninitialized = new UnityIAPService();
+        PurchaseResultData result = null;
+        uninitialized.OnPurchase += data => result = data;
+        uninitialized.PurchaseProduct(config.consumables[0].id);
+        Assert.Equal(PurchaseStatus.Failure, result.status);
     }
 
     [Fact]
@@ -211,6 +218,7 @@ public class EconomyTests
         Assert.False(button.Interactable);
         Simulation.Advance(config.firstDailySpinDelay, 0.25f);
         Assert.True(button.Interactable);
+        Assert.Equal(Color.white, AppHost.Field<Graphic>(button, "background").color);
 
         AppHost.Click(button);
         Assert.NotNull(Shown<SpinWindow>());

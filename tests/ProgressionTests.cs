@@ -285,6 +285,11 @@ public class ProgressionTests
         var buttons = pack.LevelButtons;
         Assert.Equal(new[] { "111", "111", "111", "111", "110" }, buttons.Select(b => b.GetComponentInChildren<LevelButtonStars>().GetComponent<Image>().sprite.name));
         Assert.All(buttons, b => Assert.False(AppHost.Field<GameObject>(b, "lockGO").activeSelf));
+        AppHost.Get<HideLevelPackSignal>().Dispatch();
+        AppHost.Click(PackButton(0));
+        Simulation.Advance(1f);
+        Assert.True(pack.gameObject.activeSelf);
+        Assert.Equal(5, buttons.Count);
 
         AppHost.Click(buttons[2]);
         Assert.True(L(0, 2) == TApi.currentLevel);

@@ -65,11 +65,15 @@ namespace PrineRex.Ads
 		}
 
 		/// <summary>
-		/// Always the Android ID, so string lookups by ID match only Android IDs.
+		/// The iOS ID in an iOS build, else the Android ID.
 		/// </summary>
 		public string ID
 		{
+#if UNITY_IOS
+			get { return iOSID; }
+#else
 			get { return androidID; }
+#endif
 		}
 
 		#endregion

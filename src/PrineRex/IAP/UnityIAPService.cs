@@ -40,8 +40,13 @@ namespace PrineRex.IAP
 
 		public void PurchaseProduct(string productID)
 		{
-			// Silently does nothing if the store has not initialized yet.
-			controller?.InitiatePurchase(productID);
+			// Before the store has initialized, or after it failed to, the purchase fails at once.
+			if (controller == null)
+			{
+				OnPurchase.Dispatch(new PurchaseResultData(productID, PurchaseStatus.Failure));
+				return;
+			}
+			controller.InitiatePurchase(productID);
 		}
 
 		/// <summary>

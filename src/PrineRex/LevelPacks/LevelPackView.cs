@@ -35,6 +35,8 @@ namespace PrineRex.LevelPacks {
 
         private float endY;
 
+        private Sequence hideSeq;
+
         /// <summary>
         /// An already shown panel is hidden instantly first so positions start fresh. The panel is
         /// placed 400 canvas-scaled units above the tapped button; that local Y becomes endY, the
@@ -44,6 +46,8 @@ namespace PrineRex.LevelPacks {
             if (isShown) {
                 Hide(animate: false);
             }
+            // A hide still running is finished at once, so its end cannot deactivate this show.
+            hideSeq?.Kill(true);
             
             gameObject.SetActive(true);
 
@@ -88,7 +92,7 @@ namespace PrineRex.LevelPacks {
             float distance = Mathf.Abs(startY - endY);
             float duration = animate ? GetDuration(distance) : 0;
 
-            var hideSeq = DOTween.Sequence();
+            hideSeq = DOTween.Sequence();
             hideSeq.Join(RectTransform.DOLocalMoveY(endY - 100, duration).SetEase(Ease.InOutQuart));
             hideSeq.Join(RectTransform.DOScale(1.1f + distance * 0.0001f, 0.6f * duration));
             hideSeq.Insert(0.6f * duration, RectTransform.DOScale(0.6f, 0.4f * duration));

@@ -11,10 +11,17 @@ namespace PrineRex.Marketplace
         [Space]
         [SerializeField] private Graphic background;
         [SerializeField] private Color disabledColor = Color.black;
+        private Color baseBackgroundColor;
+
+        protected override void Awake()
+        {
+            baseBackgroundColor = background.color;
+            base.Awake();
+        }
 
         /// <summary>
-        /// The background turns to the disabled colour when disabled but is never set back when
-        /// enabled again.
+        /// The background turns to the disabled colour when disabled, and back to its own colour
+        /// when enabled again.
         /// </summary>
         public override bool Interactable
         {
@@ -26,10 +33,7 @@ namespace PrineRex.Marketplace
                     CanvasGroup.interactable = value;
                 }
 
-                if(!value)
-                {
-                    background.color = disabledColor;
-                }
+                background.color = value ? baseBackgroundColor : disabledColor;
             }
         }
 

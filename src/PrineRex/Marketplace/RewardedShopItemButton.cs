@@ -17,6 +17,13 @@ namespace PrineRex.Marketplace
 
         [SerializeField] private Color disabledColor = Color.black;
         private Color baseIconColor = Color.black;
+        private Color baseBackgroundColor;
+
+        protected override void Awake()
+        {
+            baseBackgroundColor = background.color;
+            base.Awake();
+        }
 
         public override bool Interactable
         {
@@ -28,10 +35,7 @@ namespace PrineRex.Marketplace
                     CanvasGroup.interactable = value;
                 }
 
-                if (!value)
-                {
-                    background.color = disabledColor;
-                }
+                background.color = value ? baseBackgroundColor : disabledColor;
 
                 // Black marks the icon's original colour as not yet captured; an icon authored in
                 // pure black is captured again on each set.
@@ -39,8 +43,7 @@ namespace PrineRex.Marketplace
                 {
                     baseIconColor = buttonIcon.color;
                 }
-                // The icon goes back to its captured colour when enabled, but the background keeps
-                // the disabled colour.
+                // The icon goes back to its captured colour when enabled, as the background does.
                 buttonIcon.color = value ? baseIconColor : disabledColor;
             }
         }
