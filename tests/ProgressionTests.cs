@@ -158,6 +158,11 @@ public class ProgressionTests
         TApi.StarsChanged(2, 3);
         Simulation.Advance(1f);
         Assert.Equal(new[] { true, true, false, false }, slots.Select(s => AppHost.Field<bool>(s, "isActive")));
+
+        // Once its view is gone, a level load no longer reaches it.
+        Object.Destroy(stars.gameObject);
+        Simulation.Step();
+        Assert.DoesNotContain("Exception", AppHost.Capture(() => AppHost.Load(0, 2)));
     }
 
     [Fact]

@@ -136,6 +136,7 @@ namespace UnityEngine
         public void StopAllCoroutines() => Coroutines.Stop(this, null);
 
         public void Invoke(string methodName, float time) => Invokes.Add(this, methodName, time);
+        public void CancelInvoke(string methodName) => Invokes.Cancel(this, methodName);
     }
 
     public class ScriptableObject : Object

@@ -49,8 +49,8 @@ namespace PrineRex.FTUE
         public bool IsFTUE => isFTUE;
 
         /// <summary>
-        /// Count of tutorial levels at the start of pack 0. If pack 0 is all tutorial, the result
-        /// is 0 and the phase never starts.
+        /// Count of tutorial levels at the start of pack 0; all of its levels if every one is a
+        /// tutorial.
         /// </summary>
         public int NumFTUELevels
         {
@@ -68,7 +68,7 @@ namespace PrineRex.FTUE
                         return i;
                     }
                 }
-                return 0;
+                return levelPack.NumLevels;
             }
         }
     }

@@ -55,8 +55,12 @@ namespace PrineRex.Gameplay
 		private void OnDestroy()
 		{
 			// Unhooks the target texture so the camera does not keep a reference after it is
-			// destroyed.
+			// destroyed, and destroys the texture, which does not go with the camera.
 			GetComponent<Camera>().targetTexture = null;
+			if (texture != null)
+			{
+				Destroy(texture);
+			}
 		}
 	}
 }

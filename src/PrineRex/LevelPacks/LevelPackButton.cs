@@ -12,8 +12,7 @@ namespace PrineRex.LevelPacks {
 
         /// <summary>
         /// Static registry shared by every pack button so other screens can find a button by pack
-        /// ID. Buttons are added on Awake and never removed here, so destroyed buttons stay in the
-        /// list.
+        /// ID. Buttons are added on Awake and removed when destroyed.
         /// </summary>
         private static readonly List<LevelPackButton> buttons = new List<LevelPackButton>();
 
@@ -26,6 +25,11 @@ namespace PrineRex.LevelPacks {
         protected override void Awake() {
             AddButton(this);
             base.Awake();
+        }
+
+        protected override void OnDestroy() {
+            buttons.Remove(this);
+            base.OnDestroy();
         }
 
         private static void AddButton(LevelPackButton button) {

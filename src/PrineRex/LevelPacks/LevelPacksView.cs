@@ -39,8 +39,8 @@ namespace PrineRex.LevelPacks {
             float distance = Mathf.Abs(currentNormalizedPosition - normalizedPosition);
             float duration = distance * 0.4f + 0.3f;
 
+            ScrollRect.DOKill();
             if (distance > 0.01f) {
-                ScrollRect.DOKill();
                 ScrollRect.DONormalizedPos(Vector2.one * normalizedPosition, duration).SetEase(Ease.OutBack);
             } else {
                 ScrollRect.normalizedPosition = Vector2.one * normalizedPosition;

@@ -43,6 +43,7 @@ namespace PrineRex.Result
 			if (!resultShown)
 				windowFactory.CreateWindow<ResultWindow, ResultWindowConstructor>().Show(0);
 			
+			windowShown.RemoveListener(OnWindowShown);
 			Release();
 		}
 	}

@@ -27,6 +27,13 @@ namespace PrineRex.Tab
             hideLevelPackSignal.AddListener(OnHideLevelPack);
         }
 
+        public override void OnRemove()
+        {
+            tabShowing.RemoveListener(OnTabShowing);
+            showLevelPack.RemoveListener(OnShowLevelPack);
+            hideLevelPackSignal.RemoveListener(OnHideLevelPack);
+        }
+
         private void OnTabShowing(TabType tabType)
         {
             view.SetVisible(tabType != TabType.Gameplay);

@@ -47,6 +47,7 @@ namespace PrineRex.Gameplay.UI
 			}
 			else
 			{
+				CancelInvoke("SwapToActive");
 				SwapToInactive();
 			}
 

@@ -30,13 +30,10 @@ namespace PrineRex.Gameplay.UI
 			view.SetStars(0, levelPacksConfig.GetLevel(level).stars);
 		}
 
-		/// <summary>
-		/// Only the stars listener is removed here, so the gameplayLoaded listener stays registered
-		/// after removal.
-		/// </summary>
 		public override void OnRemove()
 		{
 			starsChanged.RemoveListener(OnStarsChanged);
+			gameplayLoaded.RemoveListener(OnGameplayLoaded);
 		}
 
 		private void OnStarsChanged(int stars, int maxStars)
