@@ -48,7 +48,7 @@ namespace PrineRex.Gameplay
                 {
                     // Second pass: the reward has been claimed, so finish the animation before
                     // moving on.
-                    CoroutineManager.StartCoroutine(AnimateLevelPackReward2());
+                    CoroutineManager.StartCoroutine(FinishLevelPackRewardAnimation());
                     return;
                 }
             }
@@ -70,7 +70,7 @@ namespace PrineRex.Gameplay
             Release();
         }
         
-        private IEnumerator AnimateLevelPackReward2()
+        private IEnumerator FinishLevelPackRewardAnimation()
         {
             TapInput.Enabled = false;
             yield return new WaitForSeconds(.7f);

@@ -49,7 +49,7 @@ namespace PrineRex.Gameplay
 			mediationBinder.BindView<FrameworkCamera>().ToMediator<FrameworkCameraMediator>();
 			mediationBinder.BindView<GameplayView>().ToMediator<GameplayMediator>();
 			mediationBinder.BindView<RestartButton>().ToMediator<RestartButtonMediator>();
-			mediationBinder.BindView<HintsButton>().ToMediator<global::PrineRex.Gameplay.UI.HintsButtonMediator>();
+			mediationBinder.BindView<HintsButton>().ToMediator<HintsButtonMediator>();
 			mediationBinder.BindView<GameplayUIView>().ToMediator<GameplayUIMediator>();
 			mediationBinder.BindView<GameplayStarsView>().ToMediator<GameplayStarsMediator>();
 			mediationBinder.BindView<GameplayContinueButton>().ToMediator<GameplayContinueButtonMediator>();

@@ -8,18 +8,18 @@ namespace PrineRex.Gameplay
 		[SerializeField]
 		private RectTransform mainCanvasRectTransform;
 		
-		private RectTransform mineRectTransform;
+		private RectTransform rectTransform;
 
-		private RectTransform mRectTransform
+		private RectTransform RectTransform
 		{
 			get
 			{
-				if(mineRectTransform == null)
+				if(rectTransform == null)
 				{
-					mineRectTransform = GetComponent<RectTransform>();
+					rectTransform = GetComponent<RectTransform>();
 				}
 
-				return mineRectTransform;
+				return rectTransform;
 			}
 		}
 		
@@ -29,7 +29,7 @@ namespace PrineRex.Gameplay
 		/// </summary>
 		private void LateUpdate()
 		{
-			mRectTransform.sizeDelta = mainCanvasRectTransform.rect.size;
+			RectTransform.sizeDelta = mainCanvasRectTransform.rect.size;
 		}
 	}
 }

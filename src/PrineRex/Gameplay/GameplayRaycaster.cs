@@ -19,7 +19,6 @@ namespace PrineRex.Gameplay
 				return;
 			}
 
-			eventData.position = eventData.position;
 			raycaster.Raycast(eventData, resultAppendList);
 			base.Raycast (eventData, resultAppendList);
 		}

@@ -28,7 +28,7 @@ namespace PrineRex.IAP
 		public void Init()
 		{
 			iapService.OnPurchase += OnPurchase;
-			iapService.OnIAPInitialized += OnIAPIntialized;
+			iapService.OnIAPInitialized += OnIAPInitialized;
 			
 			var consumables = new List<string>();
 			var nonConsumables = new List<string>();
@@ -100,7 +100,7 @@ namespace PrineRex.IAP
 			purchaseComplete.Dispatch(data);
 		}
 
-		private void OnIAPIntialized()
+		private void OnIAPInitialized()
 		{
 			iapInitialized.Dispatch();
 		}

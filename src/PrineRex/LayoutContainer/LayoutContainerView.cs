@@ -43,8 +43,7 @@ namespace PrineRex.LayoutContainer
 				// Converts dp to pixels at the 160 dpi baseline, e.g. 50 dp at 320 dpi gives 100
 				// px; canvas scale 2 makes that 50 units.
 				float physicalPixels = dpBannerHeight * Screen.dpi / 160.0f;
-				float offset = physicalPixels / mainCanvasRectTransform.localScale.y;
-				return offset;
+				return physicalPixels / mainCanvasRectTransform.localScale.y;
 			}
 		}
 

@@ -64,14 +64,14 @@ namespace PrineRex.LevelBaker
 			}
 
 			levelID = 0;
-			BakeIncremently();
+			BakeIncrementally();
 		}
 
 		/// <summary>
 		/// Requests a seed for the first missing level, then returns and waits for the generator;
 		/// levels already present are skipped.
 		/// </summary>
-		private void BakeIncremently()
+		private void BakeIncrementally()
 		{
 			while (levelID <= targetMaxID)
 			{
@@ -103,7 +103,7 @@ namespace PrineRex.LevelBaker
 #endif
 
 			levelID++;
-			BakeIncremently();
+			BakeIncrementally();
 		}
 
 		private void OnDestroy()

@@ -15,15 +15,15 @@ namespace PrineRex.LevelPackEconomy
 
 		public override void Execute()
 		{
-			var p = packID;
-			if (p == -1)
+			var shownPackID = packID;
+			if (shownPackID == -1)
 			{
-				p = levelPacksModel.CurrentPack();
+				shownPackID = levelPacksModel.CurrentPack();
 			}
 			
 			windowFactory
 				.CreateWindow<LevelPackLockedWindow, LevelPackLockedWindowConstructor>(
-					new LevelPackLockedWindowConstructor(p))
+					new LevelPackLockedWindowConstructor(shownPackID))
 				.Show();
 		}
 	}

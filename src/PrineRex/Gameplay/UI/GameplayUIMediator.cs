@@ -14,7 +14,7 @@ namespace PrineRex.Gameplay.UI
 		private TabShownSignal tabShown;
 		
 		[Inject]
-		private GameplayWonSignal gamepalyWon;
+		private GameplayWonSignal gameplayWon;
 
 		[Inject]
 		private GameplayLoadedSignal gameplayLoaded;
@@ -22,14 +22,14 @@ namespace PrineRex.Gameplay.UI
 		public override void OnRegister()
 		{
 			tabShown.AddListener(OnTabShown);
-			gamepalyWon.AddListener(OnGameplayWon);
+			gameplayWon.AddListener(OnGameplayWon);
 			gameplayLoaded.AddListener(OnGameplayLoaded);
 		}
 
 		public override void OnRemove()
 		{
 			tabShown.RemoveListener(OnTabShown);
-			gamepalyWon.RemoveListener(OnGameplayWon);
+			gameplayWon.RemoveListener(OnGameplayWon);
 			gameplayLoaded.RemoveListener(OnGameplayLoaded);
 		}
 
