@@ -29,12 +29,12 @@ namespace PrineRex.Audio
 
         public bool MusicEnabled
         {
-            get { return (bool)musicEnabled; }
+            get { return musicEnabled; }
         }
 
         public bool SfxEnabled
         {
-            get { return (bool)sfxEnabled; }
+            get { return sfxEnabled; }
         }
     }
 }

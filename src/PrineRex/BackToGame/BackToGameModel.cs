@@ -49,7 +49,7 @@ namespace PrineRex.BackToGame
             // Only a move away from gameplay starts the timer; moving between other tabs does not.
             if(currentTab == TabType.Gameplay
                && tabType != TabType.Gameplay
-               && (int)viewCounter < NUM_VIEWS)
+               && viewCounter < NUM_VIEWS)
             {
                 showCor = CoroutineManager.StartCoroutine(ShowAfter(DELAY));
             }

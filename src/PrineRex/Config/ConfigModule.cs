@@ -32,9 +32,7 @@ namespace PrineRex.Config
         {
             this.GetInstance<ConfigModel>().Init();
 
-            System.Collections.Generic.IEnumerable<AbstractConfig> configs = this.GetInstance<ConfigModel>().GetAllConfigs();
-
-            foreach(AbstractConfig config in configs)
+            foreach(AbstractConfig config in this.GetInstance<ConfigModel>().GetAllConfigs())
             {
                 // Binding runs after ConfigModel.Init, so injected configs already carry any
                 // remote values available then.

@@ -24,8 +24,7 @@ namespace PrineRex.Config
             // Developer mode in debug builds lifts Firebase fetch throttling for testing.
             if(Debug.isDebugBuild)
             {
-                ConfigSettings settings = new ConfigSettings { IsDeveloperMode = true };
-            	FirebaseRemoteConfig.Settings = settings;
+                FirebaseRemoteConfig.Settings = new ConfigSettings { IsDeveloperMode = true };
             }
 
             CoroutineManager.StartCoroutine(FetchCor());

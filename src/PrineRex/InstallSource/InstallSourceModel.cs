@@ -44,12 +44,12 @@ namespace PrineRex.InstallSource
 			{
 				// Both lookups and the timeout run only when nothing is saved yet.
 				InitializeTAInstallReferrer();
-				InitializeFacebokDeepLinkService();
+				InitializeFacebookDeepLinkService();
 				CoroutineManager.StartCoroutine(WaitAndSetInstallOrigin());
 			}
 		}
 
-		private void InitializeFacebokDeepLinkService()
+		private void InitializeFacebookDeepLinkService()
 		{
 			var facebookDeepLinksService = new FacebookDeepLinksService();
 			facebookDeepLinksService.DeeplinkCallback += OnFacebookDeepLinkServiceCallback;
@@ -145,14 +145,14 @@ namespace PrineRex.InstallSource
 		/// Anything outside the three known values maps to "other", e.g. "organic" stays, "tiktok"
 		/// becomes "other".
 		/// </summary>
-		private string NormalizeInstallSource(string str)
+		private string NormalizeInstallSource(string source)
 		{
-			switch (str)
+			switch (source)
 			{
 				case "organic":
 				case "facebookads":
 				case "googleads":
-					return str;
+					return source;
 				default:
 					return "other";
 			}

@@ -16,9 +16,7 @@ namespace PrineRex.InstallSource
 		
 		public override void Initialize()
 		{
-			var installSourceModel = GetInstance<InstallSourceModel>();
-			
-			installSourceModel.Initialize();
+			GetInstance<InstallSourceModel>().Initialize();
 		}
 	}
 }
