@@ -12,7 +12,7 @@ namespace PrineRex.LevelPacks {
         private LevelPacksModel levelPacksModel;
 
         [Inject]
-        private ShowLevelPackLockedSignal levelPackLocked;
+        private ShowLevelPackLockedSignal showLevelPackLocked;
         
         /// <summary>
         /// Unlocked packs open the pack screen; locked ones raise the unlock prompt instead.
@@ -21,7 +21,7 @@ namespace PrineRex.LevelPacks {
             if (levelPacksModel.IsPackUnlocked(view.PackID)) {
                 showLevelPack.Dispatch(view.PackID);
             } else {
-                levelPackLocked.Dispatch(view.PackID);
+                showLevelPackLocked.Dispatch(view.PackID);
             }
         }
 
