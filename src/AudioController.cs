@@ -33,7 +33,7 @@ public class AudioController : Singleton<AudioController> {
     private bool wifiAudioSourceLocked;
     
 
-    public static void PlayRotateSund() {
+    public static void PlayRotateSound() {
         // Random.Range with ints excludes the upper bound, so any index into the clip array is
         // valid; an empty array throws here.
         Instance.rotateAudioSource.PlayOneShot(Instance.rotateAudioClips[Random.Range(0, Instance.rotateAudioClips.Length)]);

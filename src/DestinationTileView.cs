@@ -86,7 +86,7 @@ public class DestinationTileView : TileView {
     if (animate) {
       connectionsRotationTransform.DORotate(new Vector3(0, 0, rotation), 0.125f);
       specialBackgroundTransform.DORotate(new Vector3(0, 0, rotation), 0.125f);
-      AudioController.PlayRotateSund();
+      AudioController.PlayRotateSound();
       return 0.0625f;
     } else {
       connectionsRotationTransform.localRotation = Quaternion.Euler(new Vector3(0, 0, rotation));

@@ -40,8 +40,7 @@ public class GameplayBackground : Singleton<GameplayBackground> {
         var width = height * gameplayCamera.aspect;
 
         // Adjust the size of the background to fit the camera.
-        Vector3 size3 = new Vector3(width, height, 1f);
-        Transform.localScale = size3;
+        Transform.localScale = new Vector3(width, height, 1f);
 
         // Grid pattern tiling (dependent on the scale)
         var bgScale = new Vector2(width / scale, height / scale);

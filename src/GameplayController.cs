@@ -135,7 +135,7 @@ public class GameplayController : Singleton<GameplayController> {
     private void CreateLevelView() {
         this.levelView = LevelViewFactory.CreateLevelView(this.gameplayModel.levelModel);
         this.levelView.TileViewInputOccured += this.OnTileViewInputOccured;
-        this.levelView.Conflicted += this.OnConflictedOccurence;
+        this.levelView.Conflicted += this.OnConflictedOccurrence;
         this.levelView.ConflictEnded += this.OnConflictedEnd;
         levelView.Initialize(this.gameplayModel.levelModel);
     }
@@ -144,7 +144,7 @@ public class GameplayController : Singleton<GameplayController> {
         gameplayModel.HandlePlayerInput(id);
     }
 
-    private void OnConflictedOccurence() {
+    private void OnConflictedOccurrence() {
         AudioController.ToggleConflictSound(true);
 
         // The hint is shown at most conflictedTutorialCount times across sessions, counted once
@@ -176,7 +176,7 @@ public class GameplayController : Singleton<GameplayController> {
     private void OnDestroy() {
         if (this.levelView != null) {
             this.levelView.TileViewInputOccured -= this.OnTileViewInputOccured;
-            this.levelView.Conflicted -= this.OnConflictedOccurence;
+            this.levelView.Conflicted -= this.OnConflictedOccurrence;
             this.levelView.ConflictEnded -= this.OnConflictedEnd;
         }
 

@@ -79,7 +79,7 @@ public class GameplayModel {
         return gameplayTileData;
     }
 
-    public void ClearResursiveCheck(bool rotated = true) {
+    public void ClearRecursiveCheck(bool rotated = true) {
         levelModel.ClearRecursiveCheck(rotated);
     }
 
@@ -131,8 +131,8 @@ public class GameplayModel {
     private void ClearDistance() {
         for (int i = 0; i < levelModel.size.x; i++) {
             for (int j = 0; j < levelModel.size.y; j++) {
-                TileModel neighbour = levelModel.GetTile(i, j);
-                if (neighbour != null) neighbour.SetDistance(-1);
+                TileModel tile = levelModel.GetTile(i, j);
+                if (tile != null) tile.SetDistance(-1);
             }
         }
     }
@@ -146,7 +146,7 @@ public class GameplayModel {
         // A wifi tile reaches every wifi tile at distance 1, regardless of adjacency.
         if (tile.tileType == TileType.Wifi) {
             foreach (var wifiTile in levelModel.wifiTiles) {
-                wifiTile.RecursivlyCountDistance(1, Math.Point2D.zero);
+                wifiTile.RecursivelyCountDistance(1, Math.Point2D.zero);
             }
         }
         foreach (ConnectionLayer connectionLayer in tileConnectionLayers) {
@@ -157,7 +157,7 @@ public class GameplayModel {
                 // Propagation needs a matching connection on both sides; a neighbour facing away
                 // is not reached.
                 if (neighbour != null && neighbour.HasConnection(direction.Opposite())) {
-                    neighbour.RecursivlyCountDistance(1, direction.Opposite());
+                    neighbour.RecursivelyCountDistance(1, direction.Opposite());
                 }
             }
         }
@@ -178,11 +178,11 @@ public class GameplayModel {
         if (levelModel.tileIDOrder.Count == tileActualCount)
             return;
 
-        ClearResursiveCheck(false);
+        ClearRecursiveCheck(false);
 
         levelModel.tileIDOrder = new List<int>();
         foreach (var sourceTile in levelModel.sourceTiles) {
-            sourceTile.RecursivlyCalculateTileOrder(Math.Point2D.zero, levelModel.tileIDOrder);
+            sourceTile.RecursivelyCalculateTileOrder(Math.Point2D.zero, levelModel.tileIDOrder);
         }
 
         // Moves the last destination found in the order to the end so the order always finishes on
@@ -203,23 +203,23 @@ public class GameplayModel {
     private void Energize() {
         // Clears visited marks first, otherwise recursive energizing would skip tiles visited in
         // the previous pass.
-        ClearResursiveCheck(true);
+        ClearRecursiveCheck(true);
 
         for (int i = 0; i < levelModel.size.x; i++) {
             for (int j = 0; j < levelModel.size.y; j++) {
-                TileModel neighbour = levelModel.GetTile(i, j);
-                if (neighbour != null) neighbour.Deenergize();
+                TileModel tile = levelModel.GetTile(i, j);
+                if (tile != null) tile.Deenergize();
             }
         }
 
         foreach (SourceTileModel sourceTile in levelModel.sourceTiles) {
-            sourceTile.RecursivlyEnergize();
+            sourceTile.RecursivelyEnergize();
         }
     }
 
     public bool CheckVictoryConditions() {
         // True when every destination is powered; a level with no destinations counts as won.
-        return levelModel.destinationTiles.All(sourceNode => sourceNode.IsEnergized());
+        return levelModel.destinationTiles.All(destinationTile => destinationTile.IsEnergized());
     }
 
     private void CalculatePoints() {

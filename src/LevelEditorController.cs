@@ -95,8 +95,7 @@ public class LevelEditorController : ProtectedSingleton<LevelEditorController>
     {
         // The seed is the number of seconds since a fixed instant, so each press of Generate uses
         // a different seed.
-        TimeSpan t = DateTime.Now - new DateTime(2018, 1, 1);
-        double timestamp = t.TotalSeconds;
+        double timestamp = (DateTime.Now - new DateTime(2018, 1, 1)).TotalSeconds;
         Clear();
         LevelGeneratorWrapper.GenerateLevel((int)timestamp);
     }

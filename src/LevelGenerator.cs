@@ -157,12 +157,12 @@ public class LevelGenerator
                 int displayIndex = colorList.IndexOf(colorIndex) + 1;
                 root.connectionLayers.Add(new ConnectionLayer(displayIndex, displayIndex, null));
 
-                RecursivlyGeneratePath(root, 1);
+                RecursivelyGeneratePath(root, 1);
             }
         }
     }
 
-    void RecursivlyGeneratePath(TileModel invoker, int pathCount)
+    void RecursivelyGeneratePath(TileModel invoker, int pathCount)
     {
         // A path ends at maxPathLenght, at random with finishProbability on each step, or when
         // there is no valid neighbour. The end tile becomes a Destination.
@@ -278,7 +278,7 @@ public class LevelGenerator
             newInvoker = wifiInvoker;
         }
 
-        RecursivlyGeneratePath(newInvoker, pathCount + 1);
+        RecursivelyGeneratePath(newInvoker, pathCount + 1);
     }
 
     /// <summary>
@@ -305,8 +305,8 @@ public class LevelGenerator
                 potentialTargetsDictionary[TileType.Standard].Add(point);
                 potentialTargetsDictionary[TileType.ForcedColor].Add(point);
 
-                List<Point2D> wifiPosition = FindPossibleWifiPositions(point);
-                if(wifiPosition.Count != 0)
+                List<Point2D> wifiPositions = FindPossibleWifiPositions(point);
+                if(wifiPositions.Count != 0)
                     potentialTargetsDictionary[TileType.Wifi].Add(point);
             }
             else if (tile.tileType == TileType.Standard)

@@ -5,8 +5,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
 
-using FPrineRex = PrineRex;
-
 using PrineRex.Api;
 using PrineRex.Utils.Behaviours;
 using PrineRex.Utils.AnimationSequencer;
@@ -37,7 +35,7 @@ public class LevelView : MonoBehaviour {
 
   #region Initialization and destruction
   private void Awake() {
-    sequencer = FPrineRex.Utils.Behaviours.Singleton<AnimationSequencer>.Instance;
+    sequencer = Singleton<AnimationSequencer>.Instance;
   }
 
   /// <summary>

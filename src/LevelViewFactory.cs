@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using FPrineRex = PrineRex;
-
 using PrineRex.Api;
 using PrineRex.Utils.Behaviours;
 using PrineRex.Utils.Math;
@@ -23,9 +21,9 @@ public class LevelViewFactory : Singleton<LevelViewFactory> {
     float safeWidth = TApi.SafeArea.width;
     float screenHeight = Singleton<LevelViewFactory>.Instance.gameplayCamera.pixelHeight;
     float screenWidth = Singleton<LevelViewFactory>.Instance.gameplayCamera.pixelWidth;
-    Tuple<Point2D, Point2D> contentToShift = levelModel.FindRealContentSizeAndShift();
-    float contentHeight = contentToShift.first.y;
-    float contentWidth = contentToShift.first.x;
+    Tuple<Point2D, Point2D> contentSizeAndShift = levelModel.FindRealContentSizeAndShift();
+    float contentHeight = contentSizeAndShift.first.y;
+    float contentWidth = contentSizeAndShift.first.x;
 
     float cameraHeight = Singleton<LevelViewFactory>.Instance.gameplayCamera.orthographicSize * 2;
     float cameraWidth = Singleton<LevelViewFactory>.Instance.gameplayCamera.aspect * cameraHeight;
@@ -54,7 +52,7 @@ public class LevelViewFactory : Singleton<LevelViewFactory> {
     ColorConfig colorConfig = ColorConfigProvider.GetColorConfig();
 
     // The background gets the content size, scale, and position so it lines up with the board.
-    Singleton<GameplayBackground>.Instance.Configure(contentToShift.first.x, contentToShift.first.y, contentScale, pos, colorConfig.backgroundTexture, colorConfig.particles);
+    Singleton<GameplayBackground>.Instance.Configure(contentSizeAndShift.first.x, contentSizeAndShift.first.y, contentScale, pos, colorConfig.backgroundTexture, colorConfig.particles);
 
     return levelView;
   }

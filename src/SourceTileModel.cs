@@ -22,18 +22,18 @@ public class SourceTileModel : TileModel {
         }
     }
 
-    public void RecursivlyEnergize() {
+    public void RecursivelyEnergize() {
         // Starts a spread from every layer, with Point2D.zero matching any layer and no conflicts
         // yet.
         foreach (var layer in this.rotatedConnectionLayers) {
-            base.RecursivlyEnergize(layer.value, Point2D.zero, new List<int>());
+            base.RecursivelyEnergize(layer.value, Point2D.zero, new List<int>());
         }
     }
 
     /// <summary>
     /// Incoming power is always refused, so a spread never overwrites a source's colors.
     /// </summary>
-    public override bool RecursivlyEnergize(int value, PrineRex.Utils.Math.Point2D connection, List<int> conflictedValues) {
+    public override bool RecursivelyEnergize(int value, PrineRex.Utils.Math.Point2D connection, List<int> conflictedValues) {
         return false;
     }
 }

@@ -49,7 +49,7 @@ public class SourceTileView : TileView
             this.connectionsRotationTransform.DORotate(new Vector3(0, 0, rotation), .125f, RotateMode.Fast);
             this.specialBackgroundTransform.DORotate(new Vector3(0, 0, rotation), .125f, RotateMode.Fast);
 
-            AudioController.PlayRotateSund();
+            AudioController.PlayRotateSound();
 
             // Same half-of-0.125s value the base returns, so callers can start the next step
             // mid-rotation.

@@ -25,7 +25,7 @@ public class TileModel {
 
     public void Initialize() {
         // The copy must exist before ApplyRotation, which writes into it by index.
-        CloneConnnectionLayers();
+        CloneConnectionLayers();
         ApplyRotation();
     }
 
@@ -82,7 +82,7 @@ public class TileModel {
         this.connectionLayers[layerNumber].connections.Add(connection);
     }
 
-    public virtual bool RecursivlyEnergize(int value, PrineRex.Utils.Math.Point2D connection, List<int> conflictedValues) {
+    public virtual bool RecursivelyEnergize(int value, PrineRex.Utils.Math.Point2D connection, List<int> conflictedValues) {
         foreach (var layer in this.rotatedConnectionLayers) {
             // Point2D.zero matches the first layer, which is how sources and wifi links inject
             // power.
@@ -113,7 +113,7 @@ public class TileModel {
                     var tile = this.levelModel.GetTileByPositionAndConnection(this.position, c);
                     if (tile != null)
                         if (tile.CanConnect(c.Opposite(), layer.value))
-                            tile.RecursivlyEnergize(layer.value, c.Opposite(), layer.conflictedValues);
+                            tile.RecursivelyEnergize(layer.value, c.Opposite(), layer.conflictedValues);
                 }
                 return true;
             }
@@ -121,7 +121,7 @@ public class TileModel {
         return false;
     }
 
-    public virtual bool RecursivlyCountDistance(int distance, PrineRex.Utils.Math.Point2D connection) {
+    public virtual bool RecursivelyCountDistance(int distance, PrineRex.Utils.Math.Point2D connection) {
         foreach (var layer in this.rotatedConnectionLayers) {
             if (layer.connections.Contains(connection) || connection == Point2D.zero) {
                 // -1 means not yet reached; otherwise only a shorter path overwrites the stored
@@ -134,7 +134,7 @@ public class TileModel {
                 foreach (var c in layer.connections) {
                     tile = this.levelModel.GetTileByPositionAndConnection(this.position, c);
                     if (tile != null && tile.HasConnection(c.Opposite())) {
-                        tile.RecursivlyCountDistance(distance + 1, c.Opposite());
+                        tile.RecursivelyCountDistance(distance + 1, c.Opposite());
                     }
                 }
                 return true;
@@ -144,7 +144,7 @@ public class TileModel {
     }
 
 
-    public virtual bool RecursivlyCalculateTileOrder(PrineRex.Utils.Math.Point2D connection, System.Collections.Generic.List<int> tileOrder) {
+    public virtual bool RecursivelyCalculateTileOrder(PrineRex.Utils.Math.Point2D connection, System.Collections.Generic.List<int> tileOrder) {
         // Works on unrotated layers, so the order depends on the authored layout, not on the
         // player's rotations.
         foreach (var layer in this.connectionLayers) {
@@ -161,7 +161,7 @@ public class TileModel {
                 foreach (var c in layer.connections) {
                     tile = this.levelModel.GetTileByPositionAndConnection(this.position, c);
                     if (tile != null && tile.HasConnectionUnrotated(c.Opposite())) {
-                        tile.RecursivlyCalculateTileOrder(c.Opposite(), tileOrder);
+                        tile.RecursivelyCalculateTileOrder(c.Opposite(), tileOrder);
                     }
                 }
                 return true;
@@ -200,7 +200,7 @@ public class TileModel {
         return result;
     }
 
-    private void CloneConnnectionLayers() {
+    private void CloneConnectionLayers() {
         this.rotatedConnectionLayers = new System.Collections.Generic.List<ConnectionLayer>();
         foreach (var layer in this.connectionLayers) {
             this.rotatedConnectionLayers.Add(layer.DeepClone());

@@ -123,7 +123,7 @@ public class TileView : MonoBehaviour {
     protected virtual float ApplyRotation(bool animate) {
         if (animate) {
             rootTransform.DORotate(new Vector3(0, 0, rotation), .125f, RotateMode.Fast);
-            AudioController.PlayRotateSund();
+            AudioController.PlayRotateSound();
 
             // Half the 0.125s rotation, returned so callers can chain the next step before it
             // fully ends.
