@@ -55,7 +55,7 @@ namespace PrineRex.LevelPacks {
             levelPackNumber.SetNumber(packID + 1);
             this.title.text = title;
 
-            levelsCounter.Value2 = totalLevels;
+            levelsCounter.Total = totalLevels;
 
             stars.SetTotalStars(totalStars);
 
@@ -64,10 +64,10 @@ namespace PrineRex.LevelPacks {
 
         public void SetLevelsCompleted(int numLevels) {
             this.levelsCompleted = numLevels;
-            this.levelsCounter.Value1 = numLevels;
+            this.levelsCounter.Count = numLevels;
             // Fraction of completed levels, e.g. 3 of 12 gives 0.25. Relies on SetData having set
-            // Value2 first; with zero levels this divides by zero.
-            progressBar.fillAmount = (numLevels) / (float)levelsCounter.Value2;
+            // Total first; with zero levels this divides by zero.
+            progressBar.fillAmount = (numLevels) / (float)levelsCounter.Total;
 
             RefreshMedal();
             RefreshGift();

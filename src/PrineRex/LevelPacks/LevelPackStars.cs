@@ -14,18 +14,18 @@ namespace PrineRex.LevelPacks {
             // Active state is set twice; only the second call, which also needs the pack to be
             // unlocked, determines the result.
             gameObject.SetActive(totalStars > 0);
-            counter.Value1 = stars;
-            counter.Value2 = totalStars;
+            counter.Count = stars;
+            counter.Total = totalStars;
             this.unlocked = unlocked;
             gameObject.SetActive(unlocked && totalStars > 0);
         }
 
         public void SetStars(int stars) {
-            SetData(stars, counter.Value2, unlocked);
+            SetData(stars, counter.Total, unlocked);
         }
 
         public void SetTotalStars(int totalStars) {
-            SetData(counter.Value1, totalStars, unlocked);
+            SetData(counter.Count, totalStars, unlocked);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace PrineRex.LevelPacks {
         }
 
         public void SetUnlocked(bool unlocked) {
-            SetData(counter.Value1, counter.Value2, unlocked);
+            SetData(counter.Count, counter.Total, unlocked);
         }
 
     }

@@ -121,11 +121,11 @@ namespace PrineRex.Spin
             get
             {
                 // Random on every read, so each read of this property can differ.
-                bool probability = UnityEngine.Random.Range(0f, 1f) < spinConfig.levelSpinProbability;
+                bool chancePassed = UnityEngine.Random.Range(0f, 1f) < spinConfig.levelSpinProbability;
                 // Past the free level spins, one is offered only if an ad can be shown.
                 bool spinsAvailable = IsLevelSpinFree || adsModel.CanShow(AdPlacement.LevelSpin, false);
                 bool noFTUE = !ftueModel.IsFTUE;
-                return probability && spinsAvailable && noFTUE;
+                return chancePassed && spinsAvailable && noFTUE;
             }
         }
 

@@ -4,39 +4,39 @@ using UnityEngine.UI;
 namespace PrineRex.Utils.UI
 {
     /// <summary>
-    /// Shows a count out of a total, as "Value1/Value2".
+    /// Shows a count out of a total, as "Count/Total".
     /// </summary>
     public class IntCounter : MonoBehaviour
     {
         [SerializeField]
         private Text text;
 
-        private int value1;
-        private int value2;
+        private int count;
+        private int total;
 
-        public int Value1
+        public int Count
         {
-            get { return value1; }
+            get { return count; }
             set
             {
-                value1 = value;
+                count = value;
                 Refresh();
             }
         }
 
-        public int Value2
+        public int Total
         {
-            get { return value2; }
+            get { return total; }
             set
             {
-                value2 = value;
+                total = value;
                 Refresh();
             }
         }
 
         private void Refresh()
         {
-            text.text = value1 + "/" + value2;
+            text.text = count + "/" + total;
         }
     }
 }
